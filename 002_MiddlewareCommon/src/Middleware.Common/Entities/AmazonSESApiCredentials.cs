@@ -1,0 +1,15 @@
+using System;
+using M = Middleware.DataModel; // Abbreviation
+using MDTO = Middleware.DataModel.DTO;
+
+namespace Middleware.Common.Entities
+{
+    public class AmazonSESApiCredentials : IAPICredentials
+    {
+        public MDTO.EndpointTypes Type { get { return MDTO.EndpointTypes.Email; } }
+        public MDTO.EndpointBrands Brand { get { return MDTO.EndpointBrands.Amazon; } }
+        public string APICredential1 { get; set; }
+        public string APICredential2 { get; set; }
+        public string APICredential3 { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
+    }
+}

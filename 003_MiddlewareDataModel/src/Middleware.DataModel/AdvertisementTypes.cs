@@ -1,0 +1,8 @@
+namespace Middleware.DataModel
+{
+    public enum AdvertisementTypes
+    {
+        Image = 1,
+        Video
+    }
+}

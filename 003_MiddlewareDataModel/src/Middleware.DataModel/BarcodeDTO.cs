@@ -1,0 +1,7 @@
+namespace Middleware.DataModel
+{
+    public class BarcodeDTO
+    {
+        public string Barcode { get; set; }
+    }
+}

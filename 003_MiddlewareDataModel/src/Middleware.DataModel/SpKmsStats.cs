@@ -1,0 +1,9 @@
+namespace Middleware.DataModel
+{
+    public class SpKmsStatsEquipmentStatus
+    {
+        public int EquipmentOnline { get; set; }
+
+        public int EquipmentOffline { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Middleware.DataModel
+{
+    public enum AdvertisementTypeEnum
+    {
+        Image = 1,
+        Video = 2
+    };
+}

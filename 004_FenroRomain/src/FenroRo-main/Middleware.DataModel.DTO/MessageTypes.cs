@@ -1,0 +1,13 @@
+namespace Middleware.DataModel.DTO
+{
+    public enum MessageTypes
+    {
+        EQUIPMENTALERT = 1,
+        EMAIL = 2,
+        SMS = 3,
+        ORGALERT = 4,
+        SYSTEM = 5,
+        RECEIPTEMAIL = 6,
+        RECEIPTSMS = 7
+    }
+}

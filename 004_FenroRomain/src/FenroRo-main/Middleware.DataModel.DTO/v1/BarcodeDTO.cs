@@ -1,0 +1,7 @@
+namespace Middleware.DataModel.DTO.v1
+{
+    public class BarcodeDTO
+    {
+        public string Barcode { get; set; }
+    }
+}

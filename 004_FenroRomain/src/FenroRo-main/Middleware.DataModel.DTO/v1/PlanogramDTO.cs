@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+
+namespace Middleware.DataModel.DTO.v1
+{
+    public class PlanogramDTO
+    {
+        public DateTime Created { get; set; }
+        public DateTime LastUpdated { get; set; }
+
+        public List<PlanogramSlotDTO> Slots { get; set; }
+    }
+}

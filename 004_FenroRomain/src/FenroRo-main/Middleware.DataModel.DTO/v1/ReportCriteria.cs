@@ -1,0 +1,9 @@
+namespace Middleware.DataModel.DTO.v1
+{
+    public class ReportCriteria
+    {
+        public int[] EquipmentIds { get; set; }
+        public ReportTimePeriods TimePeriod { get; set; }
+        public int? PaymentTypeId { get; set; }
+    }
+}

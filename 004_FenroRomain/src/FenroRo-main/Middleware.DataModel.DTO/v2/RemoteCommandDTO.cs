@@ -1,0 +1,7 @@
+namespace Middleware.DataModel.DTO.v2
+{
+    public class RemoteCommandDTO
+    {
+        public string Command { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Middleware.DataModel.DTO.v2
+{
+    public class ReportCriteria
+    {
+        public int[] EquipmentIds { get; set; }
+        public ReportTimePeriods TimePeriod { get; set; }
+        public int? PaymentTypeId { get; set; }
+    }
+}

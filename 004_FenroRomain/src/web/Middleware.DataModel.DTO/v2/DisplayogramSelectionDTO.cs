@@ -1,0 +1,13 @@
+namespace Middleware.DataModel.DTO.v2
+{
+    public class DisplayogramSelectionDTO
+    {
+        public string AlternateName { get; set; }
+
+        public int Position { get; set; }
+
+        public string ProductCode { get; set; }
+        
+        public int Row { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Middleware.DataModel.DTO.v3
+{
+    public class BarcodeDTO
+    {
+        public string Barcode { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Middleware.DataModel.DTO.v3
+{
+    public class RemoteCommandDTO
+    {
+        public string Command { get; set; }
+    }
+}

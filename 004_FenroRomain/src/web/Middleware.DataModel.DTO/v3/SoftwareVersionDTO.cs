@@ -1,0 +1,11 @@
+using System;
+
+namespace Middleware.DataModel.DTO.v3
+{
+    public class SoftwareVersionDTO
+    {
+        public string DownloadUrl { get; set; }
+        public string Name { get; set; }
+        public string Version { get; set; }
+    }
+}

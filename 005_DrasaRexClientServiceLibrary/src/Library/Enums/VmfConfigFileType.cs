@@ -1,0 +1,8 @@
+namespace DrasaRex.Client.Service.Library
+{
+    public enum VmfConfigFileType
+    {
+        VmfServiceUserConfig,
+        VmfMsaProviderUserConfig,
+    }
+}
