@@ -1,4 +1,4 @@
-namespace VmfDataServiceV2712Reference {
+namespace VmfDataServiceV287Reference {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.1")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Runtime.Serialization.DataContractAttribute(Name="CompactMediaFile", Namespace="http://www.grassfish.com/2013/04/VmfClientApi/DTO")]
@@ -99,6 +99,10 @@ namespace VmfDataServiceV2712Reference {
         
         public System.Threading.Tasks.Task<UpdateProductResponse> UpdateProductAsync(UpdateProductRequest request) {
             return base.Channel.UpdateProductAsync(request);
+        }
+        
+        public System.Threading.Tasks.Task<UpdateProductResponse> UpdateProductFromPogomatAsync(UpdateProductRequest request) {
+            return base.Channel.UpdateProductFromPogomatAsync(request);
         }
         
         public System.Threading.Tasks.Task<RemoveProductResponse> RemoveProductAsync(RemoveProductRequest request) {

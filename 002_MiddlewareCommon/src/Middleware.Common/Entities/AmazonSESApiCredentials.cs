@@ -6,8 +6,8 @@ namespace Middleware.Common.Entities
 {
     public class AmazonSESApiCredentials : IAPICredentials
     {
-        public MDTO.EndpointTypes Type { get { return MDTO.EndpointTypes.Email; } }
-        public MDTO.EndpointBrands Brand { get { return MDTO.EndpointBrands.Amazon; } }
+        public MDTO.EndpointTypes Type { get { return MDTO.EndpointTypes.EmailSender; } }
+        public MDTO.EndpointBrands Brand { get { return MDTO.EndpointBrands.AmazonSES; } }
         public string APICredential1 { get; set; }
         public string APICredential2 { get; set; }
         public string APICredential3 { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }

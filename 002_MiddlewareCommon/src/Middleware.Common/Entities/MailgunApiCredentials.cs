@@ -5,8 +5,8 @@ namespace Middleware.Common.Entities
 {
     public class MailgunApiCredentials : IAPICredentials
     {
-        public MDTO.EndpointTypes Type { get { return MDTO.EndpointTypes.Email; } }
-        public MDTO.EndpointBrands Brand { get { return MDTO.EndpointBrands.MailGun; } }
+        public MDTO.EndpointTypes Type { get { return MDTO.EndpointTypes.EmailSender; } }
+        public MDTO.EndpointBrands Brand { get { return MDTO.EndpointBrands.Mailgun; } }
         public string APICredential1 { get; set; }
         public string APICredential2 { get; set; }
         public string APICredential3 { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }

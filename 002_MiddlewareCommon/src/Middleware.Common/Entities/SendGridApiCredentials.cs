@@ -5,7 +5,7 @@ namespace Middleware.Common.Entities
 {
     public class SendGridApiCredentials : IAPICredentials
     {
-        public MDTO.EndpointTypes Type { get { return MDTO.EndpointTypes.Email; } }
+        public MDTO.EndpointTypes Type { get { return MDTO.EndpointTypes.EmailSender; } }
         public MDTO.EndpointBrands Brand { get { return MDTO.EndpointBrands.SendGrid; } }
         public string APICredential1 { get; set; }
         public string APICredential2 { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }

@@ -5,7 +5,7 @@ namespace Middleware.Common.Entities
 {
     public class TwilioApiCredentials : IAPICredentials
     {
-        public MDTO.EndpointTypes Type { get { return MDTO.EndpointTypes.SMS; } }
+        public MDTO.EndpointTypes Type { get { return MDTO.EndpointTypes.SMSSender; } }
         public MDTO.EndpointBrands Brand { get { return MDTO.EndpointBrands.Twilio; } }
         public string APICredential1 { get; set; }
         public string APICredential2 { get; set; }

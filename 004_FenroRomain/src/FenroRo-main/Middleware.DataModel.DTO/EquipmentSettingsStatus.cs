@@ -32,5 +32,9 @@ namespace Middleware.DataModel.DTO
         //  PARTS OF SUCCESSFUL CASES
         //
         UpdatesAccepted = 7,
+        RequestingFullSync = 8,
+        RequestingFullSyncWithApiKeyChange = 9,
+        FailSufficientRevision = 10,
+        FailApiKeyChange = 11,
     }
 }

@@ -1,8 +1,7 @@
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
 using Middleware.Common;
-using Middleware.Common.Callers;
-using Middleware.DataModel.DTO.v3_1;
+using Middleware.DataModel.DTO.v3;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -12,7 +11,6 @@ using System.Linq;
 using System.Xml;
 using System.Xml.Serialization;
 using DrasaRex.Client.Service.Library;
-using DrasaRex.Client.Service.Library.Persistence;
 using TALMEMEX.EquipmentAPI.Client.v3_1;
 
 namespace DrasaRex.Client.Service.Library

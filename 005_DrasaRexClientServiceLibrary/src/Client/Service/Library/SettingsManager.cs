@@ -8,7 +8,7 @@ using System.Xml;
 using TALMEMEX.EquipmentAPI.Client.v3_1;
 using System.IO;
 using Middleware.DataModel.DTO;
-using Middleware.DataModel.DTO.v3_1;
+using Middleware.DataModel.DTO.v3;
 
 namespace DrasaRex.Client.Service.Library
 {

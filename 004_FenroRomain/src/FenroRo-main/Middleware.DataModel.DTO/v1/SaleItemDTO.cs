@@ -1,0 +1,6 @@
+namespace Middleware.DataModel.DTO.v1
+{
+    public class SaleItemDTO
+    {
+    }
+}

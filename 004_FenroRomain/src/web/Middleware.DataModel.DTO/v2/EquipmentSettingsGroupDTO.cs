@@ -1,0 +1,6 @@
+namespace Middleware.DataModel.DTO.v2
+{
+    public class EquipmentSettingsGroupDTO
+    {
+    }
+}

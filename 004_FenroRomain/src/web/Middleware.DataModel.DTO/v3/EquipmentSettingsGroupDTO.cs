@@ -1,0 +1,6 @@
+namespace Middleware.DataModel.DTO.v3
+{
+    public class EquipmentSettingsGroupDTO
+    {
+    }
+}
