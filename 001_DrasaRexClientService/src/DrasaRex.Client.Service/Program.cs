@@ -209,14 +209,14 @@ namespace DrasaRex.Client.Service
                 using (ILoggerFactory loggerFactory = new NLogLoggerFactory())
                 {
                     SettingsManager settingsManager = new SettingsManager(loggerFactory.CreateLogger<SettingsManager>());
-                    Int32.TryParse(settingsManager.Get(SettingNames.HeartbeatIntervalMinutes), out heartbeatDuration);
-                    Int32.TryParse(settingsManager.Get(SettingNames.SyncAdsIntervalMinutes), out syncAdsDuration);
-                    Int32.TryParse(settingsManager.Get(SettingNames.SyncBadgesIntervalMinutes), out syncBadgesDuration);                    
-                    Int32.TryParse(settingsManager.Get(SettingNames.SyncProductsIntervalMinutes), out syncProductsDuration);
-                    Int32.TryParse(settingsManager.Get(SettingNames.SyncSalesIntervalMinutes), out syncSalesDuration);
-                    Int32.TryParse(settingsManager.Get(SettingNames.SyncSettingsIntervalMinutes), out syncSettingsDuration);
-                    Int32.TryParse(settingsManager.Get(SettingNames.StatusCheckIntervalMinutes), out statusChecksDuration);
-                    Int32.TryParse(settingsManager.Get(SettingNames.NewInveternoryEmailCheckIntervalMinutes), out newInventoryEmailChecksDuration);
+                    Int32.TryParse(settingsManager.Get(SettingNames.DurationMin_Heartbeat), out heartbeatDuration);
+                    Int32.TryParse(settingsManager.Get(SettingNames.DurationMin_SyncAds), out syncAdsDuration);
+                    Int32.TryParse(settingsManager.Get(SettingNames.DurationMin_SyncBadges), out syncBadgesDuration);                    
+                    Int32.TryParse(settingsManager.Get(SettingNames.DurationMin_SyncProducts), out syncProductsDuration);
+                    Int32.TryParse(settingsManager.Get(SettingNames.DurationMin_SyncSales), out syncSalesDuration);
+                    Int32.TryParse(settingsManager.Get(SettingNames.DurationMin_SyncSettings), out syncSettingsDuration);
+                    Int32.TryParse(settingsManager.Get(SettingNames.DurationMin_StatusChecks), out statusChecksDuration);
+                    Int32.TryParse(settingsManager.Get(SettingNames.DurationMin_NewInventoryEmailChecks), out newInventoryEmailChecksDuration);
                     bool.TryParse(settingsManager.Get(SettingNames.ServiceAsNonSystemAccount), out RestartAppAsServiceUserChanged);
                 }
                 
@@ -497,9 +497,9 @@ namespace DrasaRex.Client.Service
                 using (ILoggerFactory loggerFactory = new NLogLoggerFactory())
                 {
                     SettingsManager settingsManager = new SettingsManager(loggerFactory.CreateLogger<SettingsManager>());
-                    origLinesFromX01Line = settingsManager.Get(SettingNames.MSALineFormat);
-                    msaLinesPath = settingsManager.Get(SettingNames.MSALinesPath);
-                    settingValue = Convert.ToInt32(settingsManager.Get(SettingNames.ConnectPrevalindationDays));
+                    origLinesFromX01Line = settingsManager.Get(SettingNames.VMF_MsaGeneric_LineFormat);
+                    msaLinesPath = settingsManager.Get(SettingNames.VMF_MsaGeneric_OutputFile);
+                    settingValue = Convert.ToInt32(settingsManager.Get(SettingNames.MSA_MaxDaysOfBadgeBackupsToKeep));
                 }
 
                 if (string.IsNullOrEmpty(origLinesFromX01Line))
@@ -791,16 +791,16 @@ namespace DrasaRex.Client.Service
                         SettingsManager settingsManager2 = new SettingsManager(loggerFactory.CreateLogger<SettingsManager>());
                         settingsManager2.SetMultiple(new Dictionary<SettingNames, string>
                         {
-                            { SettingNames.SyncBadgesIntervalMinutes, "1440" },
-                            { SettingNames.ConnectPrevalindationDays, settingValue.ToString() },
-                            { SettingNames.MSALineSeparator, linesFromX01LineSeparator.ToString() },
+                            { SettingNames.DurationMin_SyncBadges, "1440" },
+                            { SettingNames.MSA_MaxDaysOfBadgeBackupsToKeep, settingValue.ToString() },
+                            { SettingNames.MSA_Delimiter, linesFromX01LineSeparator.ToString() },
                             { SettingNames.SendAllReceiptsToSecondaryEmail, yesChars.Contains(keepEventDataDaysChar) ? "true" : "false" },
-                            { SettingNames.BadgeFieldIndex, badgeFieldIndx.ToString() },
-                            { SettingNames.TranDateFieldIndex, dateFieldIndx.ToString() },
-                            { SettingNames.SecondaryEmailAddress, secondaryReceiptAddr },
-                            { SettingNames.BadgeEmailFieldIndex, badgeEmailFieldIndx.ToString() },
-                            { SettingNames.SecondaryEmailFieldIndex, secondaryEmailFieldIndx.ToString() },
-                            { SettingNames.TranTimeFieldIndex, timeFieldIndx.ToString() }
+                            { SettingNames.MSA_BadgeNumIndex, badgeFieldIndx.ToString() },
+                            { SettingNames.MSA_DateIndex, dateFieldIndx.ToString() },
+                            { SettingNames.MSA_ReceiptEmailCopy, secondaryReceiptAddr },
+                            { SettingNames.MSA_ReceiptEmail1Index, badgeEmailFieldIndx.ToString() },
+                            { SettingNames.MSA_ReceiptEmail2Index, secondaryEmailFieldIndx.ToString() },
+                            { SettingNames.MSA_TimeIndex, timeFieldIndx.ToString() }
                         });
                     }
                     Console.WriteLine("\r\nYour responses were stored successfully!");
@@ -880,9 +880,9 @@ namespace DrasaRex.Client.Service
                     {
                         INIFile.WriteLine("[Settings]");
                         INIFile.WriteLine("BoxId=" + BoxId);
-                        INIFile.WriteLine("General_ProductMediaDirectory=" + settingsManager.Get(SettingNames.ProductMediaDirectory));
-                        INIFile.WriteLine("Equipment_Api_Key=" + settingsManager.Get(SettingNames.EquipmentApiKey));
-                        INIFile.WriteLine("Equipment_Api_URI=" + settingsManager.Get(SettingNames.EquipmentApiUrl));
+                        INIFile.WriteLine("General_ProductMediaDirectory=" + settingsManager.Get(SettingNames.General_ProductMediaDirectory));
+                        INIFile.WriteLine("Equipment_Api_Key=" + settingsManager.Get(SettingNames.Equipment_Api_Key));
+                        INIFile.WriteLine("Equipment_Api_URI=" + settingsManager.Get(SettingNames.Equipment_Api_URI));
                     }
                 }
             }
@@ -1324,7 +1324,7 @@ namespace DrasaRex.Client.Service
                                         logger.Info("Offline import file " + zipFilePath + " is accessible. About to attempt import.");
                                         using (ILoggerFactory loggerFactory = new NLogLoggerFactory())
                                         {
-                                            importViaMiddleware = new SettingsManager(loggerFactory.CreateLogger<SettingsManager>()).Get(SettingNames.HeartbeatIntervalMinutes) == "0";
+                                            importViaMiddleware = new SettingsManager(loggerFactory.CreateLogger<SettingsManager>()).Get(SettingNames.DurationMin_Heartbeat) == "0";
                                             logger.Debug($"Equipment is configured in offline mode: {importViaMiddleware}.");
                                         }
                                         if (!Import(new FileInfo(zipFilePath), minutesBetweenImportAttempts, importViaMiddleware))

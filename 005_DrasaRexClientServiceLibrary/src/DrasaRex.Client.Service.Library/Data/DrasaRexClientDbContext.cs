@@ -1,4 +1,5 @@
 using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Diagnostics;
 using System;
 using System.IO;
 using System.Reflection;
@@ -15,10 +16,10 @@ namespace DrasaRex.Client.Service.Library
         protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
         {
             var path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) ?? "";
-            if (!path.EndsWith("\\"))
-                path += "\\";
+            if (!path.EndsWith(Path.DirectorySeparatorChar))
+                path += Path.DirectorySeparatorChar;
 
-            optionsBuilder.UseSqlite($"Foreign Keys=False;Data Source={path}\\DrasaRex.Client.Service.Library.db");
+            optionsBuilder.UseSqlite($"Foreign Keys=False;Data Source={path}DrasaRex.Client.Service.Library.db").ConfigureWarnings(w => w.Ignore(RelationalEventId.PendingModelChangesWarning));
         }
 
         protected override void OnModelCreating(ModelBuilder builder)

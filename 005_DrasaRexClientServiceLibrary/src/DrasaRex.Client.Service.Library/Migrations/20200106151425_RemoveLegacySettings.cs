@@ -1,7 +1,10 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace DrasaRex.Client.Service.Library.Migrations
 {
+    [DbContext(typeof(DrasaRexClientDbContext))]
+    [Migration("20200106151425_RemoveLegacySettings")]
     public class RemoveLegacySettings : Migration
     {
         protected override void Up(MigrationBuilder migrationBuilder)

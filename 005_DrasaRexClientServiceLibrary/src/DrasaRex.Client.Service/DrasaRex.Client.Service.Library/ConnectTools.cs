@@ -73,10 +73,10 @@ namespace DrasaRex.Client.Service.Library
             //This is a hardcoded FlexMedia Player name
             //where the swf file is placed, which it runs
             playlistFileName = "999_1D.xml";
-            PlaylistsPath = productMediaDirectory + @"..\..\ps\";
+            PlaylistsPath = Path.Combine(productMediaDirectory, "..", "..", "ps");
             newPlaylistFileName = Path.Combine(assemblyDirectory, playlistFileName);
             runningPlaylistFileName = Path.Combine(PlaylistsPath, playlistFileName);
-            mediaFileDestPath = productMediaDirectory + @"..\";
+            mediaFileDestPath = Path.Combine(productMediaDirectory, "..");
             string newPlaylistBackupDirectory = Path.Combine(assemblyDirectory, "backups");
 
 
@@ -90,7 +90,7 @@ namespace DrasaRex.Client.Service.Library
 
                 AdsSWFDestPath = settingsMgr.Get(SettingNames.Ads_SWF);
                 AdsSWFSourceURI = settingsMgr.Get(SettingNames.General_DownloadsBaseURI) + "/ConnectUI/" + AdsSWFDestPath;
-                AdsSWFSourceMachinePath = Path.Combine(productMediaDirectory + @"..\", AdsSWFDestPath); //ex. C:\flexmedia_player\media_backgrounds\image_carousel.swf
+                AdsSWFSourceMachinePath = Path.Combine(productMediaDirectory, "..", AdsSWFDestPath); //ex. C:\flexmedia_player\media_backgrounds\image_carousel.swf
 
                 //We ALWAYS need to have the image carousel! (because the ads live inside it)
                 if (!File.Exists(AdsSWFSourceMachinePath))
@@ -161,7 +161,7 @@ namespace DrasaRex.Client.Service.Library
                 {
                     if (!String.IsNullOrEmpty(a.MimeType) && a.MimeType.Contains("/"))
                     {
-                        mediaFileDestPath = Path.Combine(productMediaDirectory + @"..\", string.Format("{0}.{1}", a.DataFileGuid, a.MimeType.Split('/')[1]));
+                        mediaFileDestPath = Path.Combine(productMediaDirectory, "..", string.Format("{0}.{1}", a.DataFileGuid, a.MimeType.Split('/')[1]));
 
                         if (!File.Exists(mediaFileDestPath))
                         {

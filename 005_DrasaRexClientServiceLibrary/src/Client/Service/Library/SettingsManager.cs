@@ -384,6 +384,26 @@ namespace DrasaRex.Client.Service.Library
                     Value = GetVmfSetting(VmfSettingNames.SendInventoryEmail, productMediaDirectory, "False")
                 });
 
+                settings.Add(new EquipmentSettingDTO()
+                {
+                    Created = now,
+                    IsLocal = true,
+                    LastUpdated = now,
+                    Name = SettingNames.ServiceAsNonSystemAccount.ToString(),
+                    Revision = defaultRevisionNumber,
+                    Value = "false"
+                });
+
+                settings.Add(new EquipmentSettingDTO()
+                {
+                    Created = now,
+                    IsLocal = true,
+                    LastUpdated = now,
+                    Name = SettingNames.SendAllReceiptsToSecondaryEmail.ToString(),
+                    Revision = defaultRevisionNumber,
+                    Value = "false"
+                });
+
                 return settings;
             }
         }
@@ -406,7 +426,7 @@ namespace DrasaRex.Client.Service.Library
 
             DbContextOptionsBuilder<DrasaRexClientDbContext> optionsBuilder = new DbContextOptionsBuilder<DrasaRexClientDbContext>();
 
-            string sqliteDbPath = "Foreign Keys=False;Data Source=" + assemblyDirectory + "\\DrasaRex.Client.Service.Library.db";
+            string sqliteDbPath = "Foreign Keys=False;Data Source=" + Path.Combine(assemblyDirectory, "DrasaRex.Client.Service.Library.db");
 
             settingsDbOptions = optionsBuilder.UseSqlite(sqliteDbPath).Options;
 
@@ -545,9 +565,9 @@ namespace DrasaRex.Client.Service.Library
 
             try
             {
-                if(!productMediaDirectory.EndsWith("\\"))
+                if(!productMediaDirectory.EndsWith(Path.DirectorySeparatorChar))
                 {
-                    productMediaDirectory += "\\";
+                    productMediaDirectory += Path.DirectorySeparatorChar;
                 }
 
                 switch (vmfSettingName)
@@ -555,12 +575,12 @@ namespace DrasaRex.Client.Service.Library
                     case VmfSettingNames.LowInventoryThreshold:
                     case VmfSettingNames.SupportProductCount:
                     case VmfSettingNames.SendInventoryEmail:
-                        settingsFilePath = productMediaDirectory + "..\\..\\..\\VmfService\\user.config";
+                        settingsFilePath = Path.Combine(productMediaDirectory, "..", "..", "..", "VmfService", "user.config");
                         break;
                     case VmfSettingNames.MsaGeneric_File:
                     case VmfSettingNames.MsaGeneric_OutputFile:
                     case VmfSettingNames.MsaGeneric_LineFormat:
-                        settingsFilePath = productMediaDirectory + "..\\..\\..\\VmfService\\PaymentProviders\\VMF2.MsaProvider.user.config";
+                        settingsFilePath = Path.Combine(productMediaDirectory, "..", "..", "..", "VmfService", "PaymentProviders", "VMF2.MsaProvider.user.config");
                         break;
                 }
 

@@ -83,7 +83,9 @@ namespace DrasaRex.Client.Service.Library
         VMF_MsaGeneric_File,
         VMF_MsaGeneric_OutputFile,
         VMF_MsaGeneric_LineFormat,
-        VMF_SendInventoryEmail
+        VMF_SendInventoryEmail,
+        ServiceAsNonSystemAccount,
+        SendAllReceiptsToSecondaryEmail
     }
 
     public enum VmfSettingNames
