@@ -1,12 +1,15 @@
 using DrasaRex.Client.Service.Library;
 using Microsoft.Data.Sqlite;
-using Microsoft.Extensions.Logging.Abstractions;
+using Microsoft.Extensions.Logging;
+using NLog.Extensions.Logging;
+using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using VmfDataServiceV287Reference;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -46,17 +49,28 @@ namespace DrasaRex.Client.Service.Tests
             }
         }
 
-        public SettingsManager Settings => new SettingsManager(NullLogger<SettingsManager>.Instance);
+        public SettingsManager Settings => new SettingsManager(new NLogLoggerFactory().CreateLogger<SettingsManager>());
 
-        public ConnectTools Connect(bool suppressFms = false) => new ConnectTools(NullLogger<ConnectTools>.Instance, new CancellationTokenSource(), suppressFms);
+        public ConnectTools Connect(bool suppressFms = false) => new ConnectTools(new NLogLoggerFactory().CreateLogger<ConnectTools>(), new CancellationTokenSource(), suppressFms);
 
         public string Fms(params string[] path) => Path.Combine(new[] { FmsData }.Concat(path).ToArray());
 
+        public void WriteFms(string name, object value) => File.WriteAllText(Fms(name), JsonConvert.SerializeObject(value));
+
+        public VmfDataServiceClient Vmf => new VmfDataServiceClient();
+
         public string[] Received(string kind) => Directory.Exists(Fms("received", MachineId, kind)) ? Directory.GetFiles(Fms("received", MachineId, kind)).OrderBy(f => f).ToArray() : new string[0];
 
-        /// <summary>A fresh client database whose settings point at the stand-ins.</summary>
+        /// <summary>A fresh client database whose settings point at the stand-ins, an empty VMF (same machine id) and FMS data folder.</summary>
         public void ResetDatabase()
         {
+            File.WriteAllText(Path.Combine(VmfRoot, "vmf-state.json"), "{\"MachineId\":\"" + MachineId + "\"}");
+            foreach (string file in new[] { "data", "VmfService/Logs", "VmfService/InventoryEmails" }.SelectMany(d => Directory.GetFiles(Path.Combine(VmfRoot, d), "*", SearchOption.AllDirectories)))
+            {
+                File.Delete(file);
+            }
+            Directory.Delete(FmsData, true);
+            Directory.CreateDirectory(FmsData);
             SqliteConnection.ClearAllPools();
             File.Delete(Path.Combine(BinDirectory, "DrasaRex.Client.Service.Library.db"));
             Settings.SetMultiple(new Dictionary<SettingNames, string>

@@ -12,6 +12,7 @@ namespace DrasaRex.Client.Service.Library.Migrations
             migrationBuilder.DeleteData(
                 table: "Settings",
                 keyColumn: "Name",
+                keyColumnType: "TEXT",
                 keyValues: new object[]
                 {
                     "Middleware_URI",
