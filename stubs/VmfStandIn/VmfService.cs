@@ -157,16 +157,6 @@ namespace VmfStandIn
                 return new UpdateProductCategoryResponse { Result = UpdateProductCategoryResponseResult.Success };
             });
 
-        public Task<RemoveProductCategoryResponse> RemoveProductCategoryAsync(RemoveProductCategoryRequest request)
-            => Run(true, s =>
-            {
-                int id = request?.ProductCategoryId ?? 0;
-                if (s.Categories.RemoveAll(x => x.Id == id) == 0)
-                    return new RemoveProductCategoryResponse { Result = RemoveProductCategoryResponseResult.ProductCategoryNotFound, ErrorMessage = $"Product category {id} not found." };
-                foreach (ProductEntry p in s.Products) p.CategoryIds.Remove(id);
-                return new RemoveProductCategoryResponse { Result = RemoveProductCategoryResponseResult.Success };
-            });
-
         public Task<GetProductCategoryResponse> GetProductCategoryAsync(GetProductCategoryRequest request)
             => Run(false, s =>
             {
@@ -262,6 +252,7 @@ namespace VmfStandIn
         public Task<SetMachineIdResponse> SetMachineIdAsync(SetMachineIdRequest request) => NotSupported<SetMachineIdResponse>("SetMachineId");
         public Task<GetSystemInfoResponse> GetSystemInfoAsync(GetSystemInfoRequest request) => NotSupported<GetSystemInfoResponse>("GetSystemInfo");
         public Task<GetTimeResponse> GetTimeAsync(GetTimeRequest request) => NotSupported<GetTimeResponse>("GetTime");
+        public Task<RemoveProductCategoryResponse> RemoveProductCategoryAsync(RemoveProductCategoryRequest request) => NotSupported<RemoveProductCategoryResponse>("RemoveProductCategory");
         public Task<GetRemotingIdResponse> GetRemotingIdAsync(GetRemotingIdRequest request) => NotSupported<GetRemotingIdResponse>("GetRemotingId");
         public Task<bool> UpdatePricesAsync() => Task.FromResult(false);
         public Task<SetPlanogramActiveResponse> SetPlanogramActiveAsync(SetPlanogramActiveRequest request) => NotSupported<SetPlanogramActiveResponse>("SetPlanogramActive");

@@ -452,24 +452,10 @@ namespace VmfDataServiceV287Reference {
     
     [System.Runtime.Serialization.DataContractAttribute(Name="RemoveProductCategoryRequest", Namespace="http://www.grassfish.com/2013/04/VmfClientApi/RR")]
     public partial class RemoveProductCategoryRequest {
-        [System.Runtime.Serialization.DataMemberAttribute()]
-        public int ProductCategoryId { get; set; }
     }
     
     [System.Runtime.Serialization.DataContractAttribute(Name="RemoveProductCategoryResponse", Namespace="http://www.grassfish.com/2013/04/VmfClientApi/RR")]
     public partial class RemoveProductCategoryResponse : Response {
-        [System.Runtime.Serialization.DataMemberAttribute()]
-        public RemoveProductCategoryResponseResult Result { get; set; }
-    }
-    
-    [System.Runtime.Serialization.DataContractAttribute(Name="RemoveProductCategoryResponseResult", Namespace="http://www.grassfish.com/2013/04/VmfClientApi/RR")]
-    public enum RemoveProductCategoryResponseResult {
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Success,
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        ProductCategoryNotFound,
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Failure,
     }
     
     [System.Runtime.Serialization.DataContractAttribute(Name="RemoveProductMediaFileRequest", Namespace="http://www.grassfish.com/2013/04/VmfClientApi/RR")]

@@ -5,14 +5,9 @@ namespace Middleware.DataModel.DTO.v3
     public class AdvertisementDTO
     {
         public int Id { get; set; }
-        public AdvertisementPlacementTypes PlacementType { get; set; }
         public string Title { get; set; }
-        public DateTime? StartDate { get; set; }
-        public DateTime? EndDate { get; set; }
         public bool ScreenSaver { get; set; }
-        public bool HomeScreen { get; set; }
         public bool Fullscreen { get; set; }
-        public bool ShowTitle { get; set; }
         public Guid DataFileGuid { get; set; }
         public string MimeType { get; set; }
         public string Filename { get; set; }
