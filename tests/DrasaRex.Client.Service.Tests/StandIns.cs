@@ -65,10 +65,11 @@ namespace DrasaRex.Client.Service.Tests
         public void ResetDatabase()
         {
             File.WriteAllText(Path.Combine(VmfRoot, "vmf-state.json"), "{\"MachineId\":\"" + MachineId + "\"}");
-            foreach (string file in new[] { "data", "VmfService/Logs", "VmfService/InventoryEmails" }.SelectMany(d => Directory.GetFiles(Path.Combine(VmfRoot, d), "*", SearchOption.AllDirectories)))
+            foreach (string file in new[] { "data", "MSA", "VmfService/Logs", "VmfService/InventoryEmails" }.SelectMany(d => Directory.GetFiles(Path.Combine(VmfRoot, d), "*", SearchOption.AllDirectories)))
             {
                 File.Delete(file);
             }
+            File.WriteAllText(Path.Combine(VmfRoot, "MSA", "authorization.csv"), "BadgeNum,Email\n");
             Directory.Delete(FmsData, true);
             Directory.CreateDirectory(FmsData);
             SqliteConnection.ClearAllPools();
