@@ -29,11 +29,6 @@ namespace FmsStandIn
 
         public string PathOf(params string[] parts) => Path.Combine(Root, Path.Combine(parts));
 
-        // A name taken from the request must name one file or folder inside the data folder, nothing above it.
-        public static bool IsSafeName(string name) =>
-            !string.IsNullOrEmpty(name) && name != "." && name != ".." &&
-            name.IndexOfAny(Path.GetInvalidFileNameChars()) < 0 && name.IndexOf('\\') < 0;
-
         // The file as the type T (the type checks what the operator wrote), or a new T when the file is missing.
         public T ReadJson<T>(string fileName) where T : new()
         {

@@ -60,10 +60,6 @@ namespace FmsStandIn
             });
 
             RouteGroupBuilder api = app.MapGroup("/api/v3/equipment/{machineId}");
-            api.AddEndpointFilter(async (context, next) =>
-                DataFolder.IsSafeName(context.HttpContext.Request.RouteValues["machineId"]?.ToString())
-                    ? await next(context)
-                    : Results.BadRequest("bad machine id"));
 
             api.MapGet("/products", () => JsonList<ProductDTO>(data, "products.json"));
             api.MapGet("/productimages", () => JsonList<ProductImageDTO>(data, "productImages.json"));
@@ -71,9 +67,7 @@ namespace FmsStandIn
             api.MapGet("/advertisements", () => JsonList<AdvertisementDTO>(data, "ads.json"));
 
             api.MapGet("/productimages/{productCode}/{fileName}", (string productCode, string fileName) =>
-                DataFolder.IsSafeName(productCode) && DataFolder.IsSafeName(fileName)
-                    ? FileResult(data.PathOf("productimages", productCode, fileName))
-                    : Results.BadRequest());
+                FileResult(data.PathOf("productimages", productCode, fileName)));
 
             api.MapGet("/datafiles/{guid}", (Guid guid) =>
             {
@@ -84,8 +78,7 @@ namespace FmsStandIn
                 return FileResult(path);
             });
 
-            app.MapGet("/ConnectUI/{file}", (string file) =>
-                DataFolder.IsSafeName(file) ? FileResult(data.PathOf("ConnectUI", file)) : Results.BadRequest());
+            app.MapGet("/ConnectUI/{file}", (string file) => FileResult(data.PathOf("ConnectUI", file)));
 
             api.MapGet("/badges", (string since) =>
                 Badges.TryParseDate(since, out DateTime sinceDate)
@@ -97,16 +90,8 @@ namespace FmsStandIn
             api.MapPost("/settings", async (string machineId, HttpRequest request) =>
             {
                 string body = await ReadBody(request);
-                try
-                {
-                    data.StoreReceived(machineId, "settings", body);
-                }
-                catch (JsonReaderException ex)
-                {
-                    return Results.BadRequest("the body is no JSON: " + ex.Message);
-                }
-                EquipmentSettingsDTO sent = JsonConvert.DeserializeObject<EquipmentSettingsDTO>(body, DataFolder.Json);
-                return sent == null ? Results.BadRequest("no settings sent") : JsonResult(settings.Receive(machineId, sent));
+                data.StoreReceived(machineId, "settings", body);
+                return JsonResult(settings.Receive(machineId, JsonConvert.DeserializeObject<EquipmentSettingsDTO>(body, DataFolder.Json)));
             });
 
             api.MapPost("/heartbeat", (string machineId) =>
@@ -114,18 +99,7 @@ namespace FmsStandIn
 
             foreach (string kind in new[] { "events", "metadata", "sales", "planogram", "inventoryemails" })
             {
-                api.MapPost("/" + kind, async (string machineId, HttpRequest request) =>
-                {
-                    string body = await ReadBody(request);
-                    try
-                    {
-                        return Stored(data.StoreReceived(machineId, kind, body));
-                    }
-                    catch (JsonReaderException ex)
-                    {
-                        return Results.BadRequest("the body is no JSON: " + ex.Message);
-                    }
-                });
+                api.MapPost("/" + kind, async (string machineId, HttpRequest request) => Stored(data.StoreReceived(machineId, kind, await ReadBody(request))));
             }
 
             app.Lifetime.ApplicationStarted.Register(() =>

@@ -41,7 +41,7 @@ namespace VmfStandIn
         public Task<GetVersionsResponse> GetVersionsAsync(GetVersionsRequest request)
             => Run(false, s => new GetVersionsResponse
             {
-                Versions = s.Versions.Select(v => new ComponentVersion { Name = v.Name, Version = v.Version }).ToArray(),
+                Versions = s.Versions.ToArray(),
                 Result = GetVersionsResponseResult.Success,
             });
 
@@ -61,54 +61,40 @@ namespace VmfStandIn
 
         // ---- products ----
 
-        static Product ToContract(ProductEntry p) => new Product
-        {
-            ProductCode = p.ProductCode, Name = p.Name, Price = p.Price, CategoryIds = p.CategoryIds.ToArray(),
-        };
-
-        static ProductEntry FromContract(Product p) => new ProductEntry
-        {
-            ProductCode = p.ProductCode, Name = p.Name, Price = p.Price,
-            CategoryIds = (p.CategoryIds ?? Array.Empty<int>()).ToList(),
-        };
-
-        static ProductEntry FindProduct(VmfState s, string code)
+        static Product FindProduct(VmfState s, string code)
             => s.Products.FirstOrDefault(p => string.Equals(p.ProductCode, code, StringComparison.Ordinal));
 
         public Task<AddProductResponse> AddProductAsync(AddProductRequest request)
             => Run(true, s =>
             {
-                Product p = request?.Product;
-                if (string.IsNullOrEmpty(p?.ProductCode))
-                    return new AddProductResponse { Result = AddProductResponseResult.Failure, ErrorMessage = "No product code given." };
+                Product p = request.Product;
                 if (FindProduct(s, p.ProductCode) != null)
                     return new AddProductResponse { Result = AddProductResponseResult.ProductAlreadyExists, ErrorMessage = $"Product {p.ProductCode} already exists." };
-                s.Products.Add(FromContract(p));
+                s.Products.Add(p);
                 return new AddProductResponse { Result = AddProductResponseResult.Success };
             });
 
         public Task<UpdateProductResponse> UpdateProductAsync(UpdateProductRequest request)
             => Run(true, s =>
             {
-                Product p = request?.Product;
-                ProductEntry existing = p == null ? null : FindProduct(s, p.ProductCode);
+                Product p = request.Product;
+                Product existing = FindProduct(s, p.ProductCode);
                 if (existing == null)
-                    return new UpdateProductResponse { Result = UpdateProductResponseResult.ProductNotFound, ErrorMessage = $"Product {p?.ProductCode} not found." };
-                s.Products[s.Products.IndexOf(existing)] = FromContract(p);
+                    return new UpdateProductResponse { Result = UpdateProductResponseResult.ProductNotFound, ErrorMessage = $"Product {p.ProductCode} not found." };
+                s.Products[s.Products.IndexOf(existing)] = p;
                 return new UpdateProductResponse { Result = UpdateProductResponseResult.Success };
             });
 
-        public Task<UpdateProductResponse> UpdateProductFromPogomatAsync(UpdateProductRequest request) => UpdateProductAsync(request);
 
         public Task<RemoveProductResponse> RemoveProductAsync(RemoveProductRequest request)
             => Run(true, s =>
             {
-                ProductEntry existing = FindProduct(s, request?.ProductCode);
+                Product existing = FindProduct(s, request.ProductCode);
                 if (existing == null)
-                    return new RemoveProductResponse { Result = RemoveProductResponseResult.ProductNotFound, ErrorMessage = $"Product {request?.ProductCode} not found." };
+                    return new RemoveProductResponse { Result = RemoveProductResponseResult.ProductNotFound, ErrorMessage = $"Product {request.ProductCode} not found." };
                 s.Products.Remove(existing);
                 s.MediaFiles.RemoveAll(m => m.ProductCode == existing.ProductCode);
-                foreach (SlotEntry slot in s.Planogram.Where(x => x.ProductCode == existing.ProductCode))
+                foreach (PlanogramSlot slot in s.Planogram.Where(x => x.ProductCode == existing.ProductCode))
                 {
                     slot.ProductCode = null;
                     slot.StockLevel = 0;
@@ -119,16 +105,16 @@ namespace VmfStandIn
         public Task<GetProductResponse> GetProductAsync(GetProductRequest request)
             => Run(false, s =>
             {
-                ProductEntry p = FindProduct(s, request?.ProductCode);
+                Product p = FindProduct(s, request.ProductCode);
                 return p == null
-                    ? new GetProductResponse { Result = GetProductResponseResult.ProductNotFound, ErrorMessage = $"Product {request?.ProductCode} not found." }
-                    : new GetProductResponse { Product = ToContract(p), Result = GetProductResponseResult.Success };
+                    ? new GetProductResponse { Result = GetProductResponseResult.ProductNotFound, ErrorMessage = $"Product {request.ProductCode} not found." }
+                    : new GetProductResponse { Product = p, Result = GetProductResponseResult.Success };
             });
 
         public Task<GetProductsResponse> GetProductsAsync(GetProductsRequest request)
             => Run(false, s => new GetProductsResponse
             {
-                Products = s.Products.Select(ToContract).ToArray(),
+                Products = s.Products.ToArray(),
                 Result = GetProductsResponseResult.Success,
             });
 
@@ -137,22 +123,20 @@ namespace VmfStandIn
         public Task<AddProductCategoryResponse> AddProductCategoryAsync(AddProductCategoryRequest request)
             => Run(true, s =>
             {
-                ProductCategoryBase c = request?.ProductCategory;
-                if (c == null)
-                    return new AddProductCategoryResponse { Result = AddProductCategoryResponseResult.Failure, ErrorMessage = "No product category given." };
+                ProductCategoryBase c = request.ProductCategory;
                 if (s.Categories.Any(x => x.Id == c.Id))
                     return new AddProductCategoryResponse { Result = AddProductCategoryResponseResult.ProductCategoryAlreadyExists, ErrorMessage = $"Product category {c.Id} already exists." };
-                s.Categories.Add(new CategoryEntry { Id = c.Id, Name = c.Name });
+                s.Categories.Add(c);
                 return new AddProductCategoryResponse { Result = AddProductCategoryResponseResult.Success };
             });
 
         public Task<UpdateProductCategoryResponse> UpdateProductCategoryAsync(UpdateProductCategoryRequest request)
             => Run(true, s =>
             {
-                ProductCategoryBase c = request?.ProductCategory;
-                CategoryEntry existing = c == null ? null : s.Categories.FirstOrDefault(x => x.Id == c.Id);
+                ProductCategoryBase c = request.ProductCategory;
+                ProductCategoryBase existing = s.Categories.FirstOrDefault(x => x.Id == c.Id);
                 if (existing == null)
-                    return new UpdateProductCategoryResponse { Result = UpdateProductCategoryResponseResult.ProductCategoryNotFound, ErrorMessage = $"Product category {c?.Id} not found." };
+                    return new UpdateProductCategoryResponse { Result = UpdateProductCategoryResponseResult.ProductCategoryNotFound, ErrorMessage = $"Product category {c.Id} not found." };
                 existing.Name = c.Name;
                 return new UpdateProductCategoryResponse { Result = UpdateProductCategoryResponseResult.Success };
             });
@@ -160,10 +144,10 @@ namespace VmfStandIn
         public Task<GetProductCategoryResponse> GetProductCategoryAsync(GetProductCategoryRequest request)
             => Run(false, s =>
             {
-                CategoryEntry c = s.Categories.FirstOrDefault(x => x.Id == request?.ProductCategoryId);
+                ProductCategoryBase c = s.Categories.FirstOrDefault(x => x.Id == request.ProductCategoryId);
                 return c == null
-                    ? new GetProductCategoryResponse { Result = GetProductCategoryResponseResult.ProductCategoryNotFound, ErrorMessage = $"Product category {request?.ProductCategoryId} not found." }
-                    : new GetProductCategoryResponse { ProductCategory = new ProductCategoryBase { Id = c.Id, Name = c.Name }, Result = GetProductCategoryResponseResult.Success };
+                    ? new GetProductCategoryResponse { Result = GetProductCategoryResponseResult.ProductCategoryNotFound, ErrorMessage = $"Product category {request.ProductCategoryId} not found." }
+                    : new GetProductCategoryResponse { ProductCategory = c, Result = GetProductCategoryResponseResult.Success };
             });
 
         // ---- product media files ----
@@ -171,11 +155,9 @@ namespace VmfStandIn
         public Task<AddProductMediaFileResponse> AddProductMediaFileAsync(AddProductMediaFileRequest request)
             => Run(true, s =>
             {
-                if (FindProduct(s, request?.ProductCode) == null)
-                    return new AddProductMediaFileResponse { Result = AddProductMediaFileResponseResult.ProductNotFound, ErrorMessage = $"Product {request?.ProductCode} not found." };
+                if (FindProduct(s, request.ProductCode) == null)
+                    return new AddProductMediaFileResponse { Result = AddProductMediaFileResponseResult.ProductNotFound, ErrorMessage = $"Product {request.ProductCode} not found." };
                 CompactMediaFile f = request.MediaFile;
-                if (string.IsNullOrEmpty(f?.Filename))
-                    return new AddProductMediaFileResponse { Result = AddProductMediaFileResponseResult.Failure, ErrorMessage = "No media file name given." };
                 if (s.MediaFiles.Any(m => m.ProductCode == request.ProductCode && m.Filename == f.Filename))
                     return new AddProductMediaFileResponse { Result = AddProductMediaFileResponseResult.MediaFileAlreadyExists, ErrorMessage = $"Product {request.ProductCode} already has media file {f.Filename}." };
                 int id = s.NextMediaFileId++;
@@ -183,21 +165,11 @@ namespace VmfStandIn
                 return new AddProductMediaFileResponse { MediaFileId = id, Result = AddProductMediaFileResponseResult.Success };
             });
 
-        public Task<RemoveProductMediaFileResponse> RemoveProductMediaFileAsync(RemoveProductMediaFileRequest request)
-            => Run(true, s =>
-            {
-                if (FindProduct(s, request?.ProductCode) == null)
-                    return new RemoveProductMediaFileResponse { Result = RemoveProductMediaFileResponseResult.ProductNotFound, ErrorMessage = $"Product {request?.ProductCode} not found." };
-                if (s.MediaFiles.RemoveAll(m => m.ProductCode == request.ProductCode && m.Id == request.MediaFileId) == 0)
-                    return new RemoveProductMediaFileResponse { Result = RemoveProductMediaFileResponseResult.MediaFileNotFound, ErrorMessage = $"Product {request.ProductCode} has no media file {request.MediaFileId}." };
-                return new RemoveProductMediaFileResponse { Result = RemoveProductMediaFileResponseResult.Success };
-            });
-
         public Task<GetProductMediaFilesResponse> GetProductMediaFilesAsync(GetProductMediaFilesRequest request)
             => Run(false, s =>
             {
-                if (FindProduct(s, request?.ProductCode) == null)
-                    return new GetProductMediaFilesResponse { Result = GetProductMediaFilesResponseResult.ProductNotFound, ErrorMessage = $"Product {request?.ProductCode} not found." };
+                if (FindProduct(s, request.ProductCode) == null)
+                    return new GetProductMediaFilesResponse { Result = GetProductMediaFilesResponseResult.ProductNotFound, ErrorMessage = $"Product {request.ProductCode} not found." };
                 return new GetProductMediaFilesResponse
                 {
                     MediaFiles = s.MediaFiles.Where(m => m.ProductCode == request.ProductCode)
@@ -211,28 +183,18 @@ namespace VmfStandIn
         public Task<GetPlanogramResponse> GetPlanogramAsync(GetPlanogramRequest request)
             => Run(false, s => new GetPlanogramResponse
             {
-                Slots = s.Planogram.OrderBy(x => x.SlotNumber).Select(x => new PlanogramSlot
-                {
-                    SlotNumber = x.SlotNumber, ProductCode = x.ProductCode, StockLevel = x.StockLevel, MaxStockLevel = x.MaxStockLevel,
-                }).ToArray(),
+                Slots = s.Planogram.OrderBy(x => x.SlotNumber).ToArray(),
                 Result = GetPlanogramResponseResult.Success,
             });
 
         public Task<SetPlanogramResponse> SetPlanogramAsync(SetPlanogramRequest request)
             => Run(true, s =>
             {
-                PlanogramSlot[] slots = request?.Slots ?? Array.Empty<PlanogramSlot>();
+                PlanogramSlot[] slots = request.Slots ?? Array.Empty<PlanogramSlot>();
                 PlanogramSlot unknown = slots.FirstOrDefault(x => !string.IsNullOrEmpty(x.ProductCode) && FindProduct(s, x.ProductCode) == null);
                 if (unknown != null)
                     return new SetPlanogramResponse { Result = SetPlanogramResponseResult.ProductNotFound, ErrorMessage = $"Slot {unknown.SlotNumber} names unknown product {unknown.ProductCode}." };
-                int duplicate = slots.GroupBy(x => x.SlotNumber).Where(g => g.Count() > 1).Select(g => g.Key).FirstOrDefault(-1);
-                if (duplicate != -1)
-                    return new SetPlanogramResponse { Result = SetPlanogramResponseResult.Failure, ErrorMessage = $"Slot {duplicate} is given more than once." };
-                s.Planogram = slots.Select(x => new SlotEntry
-                {
-                    SlotNumber = x.SlotNumber, ProductCode = string.IsNullOrEmpty(x.ProductCode) ? null : x.ProductCode,
-                    StockLevel = x.StockLevel, MaxStockLevel = x.MaxStockLevel,
-                }).ToList();
+                s.Planogram = slots.ToList();
                 return new SetPlanogramResponse { Result = SetPlanogramResponseResult.Success };
             });
 
@@ -251,6 +213,8 @@ namespace VmfStandIn
         public Task<ValidateMachineConfigurationResponse> ValidateMachineConfigurationAsync(ValidateMachineConfigurationRequest request) => NotSupported<ValidateMachineConfigurationResponse>("ValidateMachineConfiguration");
         public Task<SetMachineIdResponse> SetMachineIdAsync(SetMachineIdRequest request) => NotSupported<SetMachineIdResponse>("SetMachineId");
         public Task<GetSystemInfoResponse> GetSystemInfoAsync(GetSystemInfoRequest request) => NotSupported<GetSystemInfoResponse>("GetSystemInfo");
+        public Task<UpdateProductResponse> UpdateProductFromPogomatAsync(UpdateProductRequest request) => NotSupported<UpdateProductResponse>("UpdateProductFromPogomat");
+        public Task<RemoveProductMediaFileResponse> RemoveProductMediaFileAsync(RemoveProductMediaFileRequest request) => NotSupported<RemoveProductMediaFileResponse>("RemoveProductMediaFile");
         public Task<GetTimeResponse> GetTimeAsync(GetTimeRequest request) => NotSupported<GetTimeResponse>("GetTime");
         public Task<RemoveProductCategoryResponse> RemoveProductCategoryAsync(RemoveProductCategoryRequest request) => NotSupported<RemoveProductCategoryResponse>("RemoveProductCategory");
         public Task<GetRemotingIdResponse> GetRemotingIdAsync(GetRemotingIdRequest request) => NotSupported<GetRemotingIdResponse>("GetRemotingId");

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
+using VmfDataServiceV287Reference;
 
 namespace VmfStandIn
 {
@@ -12,42 +13,19 @@ namespace VmfStandIn
     {
         public string MachineId { get; set; }
         public string ApiVersion { get; set; } = "2.8.7";
-        public List<VersionEntry> Versions { get; set; } = new List<VersionEntry>();
-        public List<CategoryEntry> Categories { get; set; } = new List<CategoryEntry>();
-        public List<ProductEntry> Products { get; set; } = new List<ProductEntry>();
+        public List<ComponentVersion> Versions { get; set; } = new List<ComponentVersion>();
+        public List<ProductCategoryBase> Categories { get; set; } = new List<ProductCategoryBase>();
+        public List<Product> Products { get; set; } = new List<Product>();
         public List<MediaFileEntry> MediaFiles { get; set; } = new List<MediaFileEntry>();
         public int NextMediaFileId { get; set; } = 1;
-        public List<SlotEntry> Planogram { get; set; } = new List<SlotEntry>();
+        public List<PlanogramSlot> Planogram { get; set; } = new List<PlanogramSlot>();
         public List<RequestEntry> Requests { get; set; } = new List<RequestEntry>();
     }
 
-    public class VersionEntry { public string Name { get; set; } public string Version { get; set; } }
-    public class CategoryEntry { public int Id { get; set; } public string Name { get; set; } }
-    public class ProductEntry
-    {
-        public string ProductCode { get; set; }
-        public string Name { get; set; }
-        public decimal Price { get; set; }
-        public List<int> CategoryIds { get; set; } = new List<int>();
-    }
-    public class MediaFileEntry
-    {
-        public int Id { get; set; }
-        public string ProductCode { get; set; }
-        public string Filename { get; set; }
-        public int Type { get; set; }
-    }
-    public class SlotEntry
-    {
-        public int SlotNumber { get; set; }
-        public string ProductCode { get; set; }
-        public int StockLevel { get; set; }
-        public int MaxStockLevel { get; set; }
-    }
-    /// <summary>A UI restart or machine reboot that a client asked for (Kind "UiRestart" or "MachineReboot").</summary>
+    /// <summary>A product media file, kept with the code of its product.</summary>
+    public class MediaFileEntry : CompactMediaFile { public string ProductCode { get; set; } }
     public class RequestEntry { public string Kind { get; set; } public DateTime At { get; set; } }
 
-    /// <summary>Reads and writes vmf-state.json. Callers lock on the store around a load-change-save.</summary>
     public class StateStore
     {
         static readonly JsonSerializerOptions Json = new JsonSerializerOptions { WriteIndented = true };
@@ -63,8 +41,8 @@ namespace VmfStandIn
             {
                 MachineId = "VMF-" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant(),
             };
-            s.Versions.Add(new VersionEntry { Name = "VMF", Version = s.ApiVersion });
-            s.Versions.Add(new VersionEntry { Name = "VmfService", Version = s.ApiVersion });
+            s.Versions.Add(new ComponentVersion { Name = "VMF", Version = s.ApiVersion });
+            s.Versions.Add(new ComponentVersion { Name = "VmfService", Version = s.ApiVersion });
             Save(s);
             return s;
         }

@@ -34,8 +34,8 @@ namespace DrasaRex.Client.Service.Library
                 }
             }
 
-            Spots.Add(new Spot(swf, SIType.Advertisement, PlaybackPositionType.Standard, FinishedActionType.Continue, null, imageDurationSeconds, advertisements.Where(a => !a.ScreenSaver)));
-            Spots.Add(new Spot(swf, SIType.Advertisement, PlaybackPositionType.AsOverlay, FinishedActionType.PlayNextSpot,
+            Spots.Add(new Spot(swf, PlaybackPositionType.Standard, FinishedActionType.Continue, null, imageDurationSeconds, advertisements.Where(a => !a.ScreenSaver)));
+            Spots.Add(new Spot(swf, PlaybackPositionType.AsOverlay, FinishedActionType.PlayNextSpot,
                 new Trigger() { Type = TriggerType.IdleEvent, ParamType = TriggerParamType.IdleSeconds, Value = screensaverTimeoutSeconds }, imageDurationSeconds, advertisements.Where(a => a.ScreenSaver)));
         }
     }
@@ -67,10 +67,10 @@ namespace DrasaRex.Client.Service.Library
         {
         }
 
-        public Spot(string swf, SIType type, PlaybackPositionType position, FinishedActionType finishedAction, Trigger trigger, int imageDurationSeconds, IEnumerable<AdvertisementDTO> advertisements)
+        public Spot(string swf, PlaybackPositionType position, FinishedActionType finishedAction, Trigger trigger, int imageDurationSeconds, IEnumerable<AdvertisementDTO> advertisements)
         {
             Swf = swf;
-            Type = type;
+            Type = SIType.Advertisement;
             Position = position;
             BackgroundAction = position == PlaybackPositionType.AsOverlay ? OverlayBackgroundPlaylistActionType.Pause : OverlayBackgroundPlaylistActionType.Continue;
             FinishedAction = finishedAction;

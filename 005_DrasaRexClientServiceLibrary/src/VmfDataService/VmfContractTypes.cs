@@ -460,28 +460,10 @@ namespace VmfDataServiceV287Reference {
     
     [System.Runtime.Serialization.DataContractAttribute(Name="RemoveProductMediaFileRequest", Namespace="http://www.grassfish.com/2013/04/VmfClientApi/RR")]
     public partial class RemoveProductMediaFileRequest {
-        [System.Runtime.Serialization.DataMemberAttribute()]
-        public string ProductCode { get; set; }
-        [System.Runtime.Serialization.DataMemberAttribute()]
-        public int MediaFileId { get; set; }
     }
     
     [System.Runtime.Serialization.DataContractAttribute(Name="RemoveProductMediaFileResponse", Namespace="http://www.grassfish.com/2013/04/VmfClientApi/RR")]
     public partial class RemoveProductMediaFileResponse : Response {
-        [System.Runtime.Serialization.DataMemberAttribute()]
-        public RemoveProductMediaFileResponseResult Result { get; set; }
-    }
-    
-    [System.Runtime.Serialization.DataContractAttribute(Name="RemoveProductMediaFileResponseResult", Namespace="http://www.grassfish.com/2013/04/VmfClientApi/RR")]
-    public enum RemoveProductMediaFileResponseResult {
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Success,
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        ProductNotFound,
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        MediaFileNotFound,
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Failure,
     }
     
     [System.Runtime.Serialization.DataContractAttribute(Name="RemoveProductRequest", Namespace="http://www.grassfish.com/2013/04/VmfClientApi/RR")]

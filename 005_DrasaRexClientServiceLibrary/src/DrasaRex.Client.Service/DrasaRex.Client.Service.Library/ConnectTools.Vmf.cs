@@ -1,6 +1,5 @@
 using ClosedXML.Excel;
 using Microsoft.EntityFrameworkCore;
-using Microsoft.EntityFrameworkCore.Diagnostics;
 using Microsoft.Extensions.Logging;
 using Middleware.Common;
 using Middleware.DataModel.DTO.v3;
@@ -27,7 +26,7 @@ namespace DrasaRex.Client.Service.Library
         private readonly SettingsManager settingsMgr;
         private readonly EquipmentApiClient equipmentApiClient;
         private readonly VmfDataServiceClient vmfClient = new VmfDataServiceClient();
-        private readonly DbContextOptions<DrasaRexClientDbContext> serviceDbOptions;
+        private readonly DbContextOptions<DrasaRexClientDbContext> serviceDbOptions = new DbContextOptions<DrasaRexClientDbContext>(); // the context configures its own SQLite file
         private readonly string productMediaDirectory;
         private readonly string assemblyDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) ?? "";
         private readonly bool suppressFMSComms;
@@ -39,9 +38,6 @@ namespace DrasaRex.Client.Service.Library
             settingsMgr = new SettingsManager(new NLogLoggerFactory().CreateLogger<SettingsManager>());
             productMediaDirectory = settingsMgr.Get(SettingNames.General_ProductMediaDirectory);
             equipmentApiClient = new EquipmentApiClient(settingsMgr.Get(SettingNames.Equipment_Api_URI), Guid.Parse(settingsMgr.Get(SettingNames.Equipment_Api_Key)));
-            serviceDbOptions = new DbContextOptionsBuilder<DrasaRexClientDbContext>()
-                .UseSqlite("Foreign Keys=False;Data Source=" + Path.Combine(assemblyDirectory, "DrasaRex.Client.Service.Library.db"))
-                .ConfigureWarnings(w => w.Ignore(RelationalEventId.PendingModelChangesWarning)).Options;
         }
 
         public void Dispose()
@@ -240,11 +236,6 @@ namespace DrasaRex.Client.Service.Library
                 {
                     logger.LogError(ex, $"Failed to sync product image {image.FileName} of product {image.ProductCode}.");
                 }
-            }
-
-            if (!suppressFMSComms)
-            {
-                SendEventToFMS("ProductsSynchronized", $"{productDTOs.Count} products, {productImageDTOs.Count} product images", machineId);
             }
         }
 
