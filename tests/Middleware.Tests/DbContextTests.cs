@@ -56,6 +56,11 @@ namespace Middleware.Tests
                 var user = db.Users.Single(u => u.NormalizedUserName == "KIOSK.ADMIN");
                 var role = db.Roles.Single(r => r.Id == db.UserRoles.Single(ur => ur.UserId == user.Id).RoleId);
                 Assert.Equal(("admin@example.com", "Operator", 7, true), (user.Email, role.Name, role.OrganizationId, role.System));
+                db.Roles.Add(new ApplicationRole { Name = "Operator", NormalizedName = "OPERATOR", OrganizationId = 8 });
+                db.SaveChanges();
+                Assert.Equal(2, db.Roles.Count(r => r.NormalizedName == "OPERATOR"));
+                db.Roles.Add(new ApplicationRole { Name = "Operator", NormalizedName = "OPERATOR", OrganizationId = 8 });
+                Assert.Throws<DbUpdateException>(() => db.SaveChanges());
             }
         }
     }

@@ -11,6 +11,7 @@ namespace Middleware.DataModel
         protected override void OnModelCreating(ModelBuilder mb)
         {
             base.OnModelCreating(mb);
+            mb.Entity<ApplicationRole>(Configure);
         }//method: OnModelCreating
 
         public void Configure(EntityTypeBuilder<ApplicationRole> builder)
