@@ -1,5 +1,5 @@
-// Stand-in for the maker's FMS Equipment API client package (TALMEMEX.EquipmentAPI.Client), which no
-// registry serves. Only the members the DrasaRex client calls; each makes a real HTTP call to the given
+// Stand-in for the maker's FMS Equipment API client package (TALMEMEX.EquipmentAPI.Client), which is
+// not published as a package. Only the members the DrasaRex client calls; each makes a real HTTP call to the given
 // Equipment API URI with the API key and throws when the call fails.
 using Middleware.DataModel.DTO.v3;
 using Newtonsoft.Json;

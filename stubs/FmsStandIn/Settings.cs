@@ -3,10 +3,9 @@
 // Settings), answered by revision as SettingsManager.SyncSettings expects.
 //
 // GET settings?revision=N
-//   - no settings file, or its Status is RequestingFullSync  -> RequestingFullSync (the kiosk then POSTs its
+//   - no settings file                                          -> RequestingFullSync (the kiosk then POSTs its
 //     non-local settings);
-//   - the flag file settings/{machineId}.apikeychange exists, or the file's Status is
-//     RequestingFullSyncWithApiKeyChange                        -> RequestingFullSyncWithApiKeyChange (the
+//   - the flag file settings/{machineId}.apikeychange exists    -> RequestingFullSyncWithApiKeyChange (the
 //     kiosk then POSTs its local settings too);
 //   - the file's Revision > N                                   -> FailSufficientRevision with Revision and
 //     Settings (the kiosk applies them);
@@ -15,7 +14,7 @@
 //   - the file's Revision > the sent one -> FailSufficientRevision with the file's Revision and Settings;
 //   - otherwise the sent settings are merged by Name over the file's and stored at the sent revision
 //     -> Ok with that Revision.
-//   Either way the full-sync request is answered: the file's Status is cleared and the flag file removed.
+//   Either way the flag file is removed.
 using Middleware.DataModel.DTO;
 using Middleware.DataModel.DTO.v3;
 using Newtonsoft.Json;
@@ -44,13 +43,13 @@ namespace FmsStandIn
             lock (gate)
             {
                 EquipmentSettingsDTO stored = Read(machineId);
-                if (File.Exists(FlagOf(machineId)) || stored?.Status == EquipmentSettingsStatus.RequestingFullSyncWithApiKeyChange)
+                if (File.Exists(FlagOf(machineId)))
                 {
                     return new EquipmentSettingsDTO { Status = EquipmentSettingsStatus.RequestingFullSyncWithApiKeyChange, Revision = stored?.Revision ?? 0 };
                 }
-                if (stored == null || stored.Status == EquipmentSettingsStatus.RequestingFullSync)
+                if (stored == null)
                 {
-                    return new EquipmentSettingsDTO { Status = EquipmentSettingsStatus.RequestingFullSync, Revision = stored?.Revision ?? 0 };
+                    return new EquipmentSettingsDTO { Status = EquipmentSettingsStatus.RequestingFullSync };
                 }
                 if (stored.Revision > revision)
                 {
@@ -66,7 +65,6 @@ namespace FmsStandIn
             {
                 EquipmentSettingsDTO stored = Read(machineId) ?? new EquipmentSettingsDTO { Settings = new List<EquipmentSettingDTO>() };
                 stored.Settings ??= new List<EquipmentSettingDTO>();
-                stored.Status = EquipmentSettingsStatus.NoStatus;
                 if (File.Exists(FlagOf(machineId)))
                 {
                     File.Delete(FlagOf(machineId));

@@ -1,5 +1,4 @@
 using Microsoft.EntityFrameworkCore;
-using Microsoft.EntityFrameworkCore.Diagnostics;
 using System;
 using System.IO;
 using System.Reflection;
@@ -19,7 +18,7 @@ namespace DrasaRex.Client.Service.Library
             if (!path.EndsWith(Path.DirectorySeparatorChar))
                 path += Path.DirectorySeparatorChar;
 
-            optionsBuilder.UseSqlite($"Foreign Keys=False;Data Source={path}DrasaRex.Client.Service.Library.db").ConfigureWarnings(w => w.Ignore(RelationalEventId.PendingModelChangesWarning));
+            optionsBuilder.UseSqlite($"Foreign Keys=False;Data Source={path}DrasaRex.Client.Service.Library.db");
         }
 
         protected override void OnModelCreating(ModelBuilder builder)

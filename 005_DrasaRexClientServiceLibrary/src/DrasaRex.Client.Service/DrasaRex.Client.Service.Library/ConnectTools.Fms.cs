@@ -76,11 +76,6 @@ namespace DrasaRex.Client.Service.Library
 
         public void SyncSales()
         {
-            if (suppressFMSComms)
-            {
-                return;
-            }
-
             string machineId = VmfGetMachineId();
             using (var _context = new DrasaRexClientDbContext(serviceDbOptions))
             {

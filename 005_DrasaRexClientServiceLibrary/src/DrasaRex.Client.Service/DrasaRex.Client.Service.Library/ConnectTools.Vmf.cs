@@ -241,11 +241,6 @@ namespace DrasaRex.Client.Service.Library
 
         public void SyncPlanogram()
         {
-            if (suppressFMSComms)
-            {
-                return;
-            }
-
             try
             {
                 string machineId = VmfGetMachineId();
