@@ -1,8 +1,12 @@
 using DrasaRex.Client.Service.Library;
+using Middleware.DataModel.DTO.v3;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Text;
 using System.Threading;
@@ -57,6 +61,35 @@ namespace DrasaRex.Client.Service.Tests
 
             Assert.Contains($"ERROR Program File {file} {error}", output);
             Assert.Contains("/Import:<ZipFile>", output);
+        }
+
+        [Fact]
+        public void ImportLoadsTheZipIntoVmfRenamesItAndRequestsAReboot()
+        {
+            string source = Directory.CreateDirectory(Path.Combine(work, "kiosk")).FullName, zip = Path.Combine(work, "kiosk.zip");
+            VmfJobTests.WriteCatalog(source);
+            Directory.Move(Path.Combine(source, "productimages"), Path.Combine(source, "productImages"));
+            AdvertisementDTO ad = new AdvertisementDTO() { Id = 1, Title = "Carousel", DataFileGuid = Guid.NewGuid(), MimeType = "image/png", Filename = "carousel.png" };
+            File.WriteAllText(Path.Combine(source, "ads.json"), JsonConvert.SerializeObject(new[] { ad }));
+            Directory.CreateDirectory(Path.Combine(source, "ads"));
+            File.WriteAllText(Path.Combine(source, "ads", "carousel.png"), "Carousel");
+            File.WriteAllText(Path.Combine(source, "ads", s.Settings.Get(SettingNames.Ads_SWF)), "swf");
+            File.WriteAllText(Path.Combine(source, "badges.csv"), "BadgeNum,Email\n42,a@b.example\n");
+            ZipFile.CreateFromDirectory(source, zip);
+
+            Run("/Import:kiosk.zip");
+
+            JObject vmf = JObject.Parse(File.ReadAllText(Path.Combine(s.VmfRoot, "vmf-state.json")));
+            Assert.Equal(new[] { "P1", "P2" }, vmf["Products"].Select(p => (string)p["ProductCode"]).OrderBy(c => c));
+            Assert.Equal(new[] { "Drinks", "Snacks" }, vmf["Categories"].Select(c => (string)c["Name"]).OrderBy(n => n));
+            Assert.Equal("P1/p1.png", (string)vmf["MediaFiles"].Single()["Filename"]);
+            Assert.True(File.Exists(Path.Combine(s.MediaDirectory, "P1", "p1.png")));
+            Assert.Equal("Carousel", File.ReadAllText(Path.Combine(s.VmfRoot, "data", "media", ad.DataFileGuid + ".png")));
+            Assert.Contains(ad.DataFileGuid + ".png", File.ReadAllText(Path.Combine(s.VmfRoot, "data", "ps", "999_1D.xml")));
+            Assert.Equal("BadgeNum,Email\n42,a@b.example\n", File.ReadAllText(Path.Combine(s.VmfRoot, "MSA", "authorization.csv")));
+            Assert.False(File.Exists(zip));
+            Assert.Matches(@"kiosk\.zip\.\d{12}$", Directory.GetFiles(work).Single());
+            Assert.Contains("MachineReboot", vmf["Requests"].Select(r => (string)r["Kind"]));
         }
 
         [Fact]

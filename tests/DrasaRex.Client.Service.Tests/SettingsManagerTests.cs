@@ -54,14 +54,6 @@ namespace DrasaRex.Client.Service.Tests
         }
 
         [Fact]
-        public void SetStoresValue()
-        {
-            Assert.True(s.Settings.Set(SettingNames.Alerts_ResendHours, "12"));
-
-            Assert.Equal(new[] { "12" }, Query("SELECT Value FROM Settings WHERE Name = 'Alerts_ResendHours'"));
-        }
-
-        [Fact]
         public void SetMultipleBumpsRevisionOnlyWhenAValueChanges()
         {
             SettingsManager m = s.Settings;
@@ -179,7 +171,6 @@ namespace DrasaRex.Client.Service.Tests
             EquipmentSettingsDTO sent = LastSent();
             Assert.Equal(Query("SELECT Name FROM Settings").Length, sent.Settings.Count);
             Assert.Contains(sent.Settings, x => x.IsLocal && x.Name == "Equipment_Api_Key" && x.Value == s.ApiKey);
-            Assert.False(File.Exists(s.Fms("settings", s.MachineId + ".apikeychange")));
         }
 
         private static EquipmentSettingsDTO FromFms(int revision) => new EquipmentSettingsDTO

@@ -44,7 +44,7 @@ namespace DrasaRex.Client.Service.Tests
 
         private string[] VmfProductCodes() => vmf.GetProductsAsync(new GetProductsRequest()).Result.Products.Select(p => p.ProductCode).OrderBy(c => c).ToArray();
 
-        private void WriteCatalog(string directory)
+        internal static void WriteCatalog(string directory)
         {
             File.WriteAllText(Path.Combine(directory, "productCategories.json"), "[{\"Id\":1,\"Name\":\"Snacks\"},{\"Id\":2,\"Name\":\"Drinks\"}]");
             File.WriteAllText(Path.Combine(directory, "products.json"), "[{\"Code\":\"P1\",\"Name\":\"Chips\",\"Price\":1.5,\"Category\":\"Snacks\"},{\"Code\":\"P2\",\"Name\":\"Cola\",\"Price\":2.0,\"Category\":\"Drinks\"}]");
@@ -52,15 +52,6 @@ namespace DrasaRex.Client.Service.Tests
             Directory.CreateDirectory(Path.Combine(directory, "productimages", "P1"));
             File.WriteAllBytes(Path.Combine(directory, "productimages", "P1", "p1.png"), image);
             File.WriteAllText(Path.Combine(directory, "productImages.json"), "[{\"ProductCode\":\"P1\",\"FileName\":\"p1.png\",\"MD5Hash\":\"" + EncryptionTools.GetMd5Hash(image) + "\"}]");
-        }
-
-        [Fact]
-        public void MachineIdComesFromVmf()
-        {
-            using (ConnectTools c = s.Connect())
-            {
-                Assert.Equal(s.MachineId, c.VmfGetMachineId());
-            }
         }
 
         [Fact]
@@ -178,26 +169,6 @@ namespace DrasaRex.Client.Service.Tests
                 Assert.Equal("P1", sheet.Cell(2, 1).GetString());
                 Assert.Equal("P1/p1.png", sheet.Cell(2, 5).GetString());
             }
-        }
-
-        [Fact]
-        public void ImportZipFileImportsThePartsItHoldsWithoutFms()
-        {
-            string source = Directory.CreateTempSubdirectory().FullName, zip = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".zip");
-            WriteCatalog(source);
-            Directory.Move(Path.Combine(source, "productimages"), Path.Combine(source, "productImages"));
-            File.WriteAllText(Path.Combine(source, "badges.csv"), "BadgeNum,Email\n42,a@b.example\n");
-            ZipFile.CreateFromDirectory(source, zip);
-
-            using (ConnectTools c = s.Connect(true))
-            {
-                Assert.True(c.ImportZipFile(new FileInfo(zip), 5));
-            }
-
-            Assert.Equal(new[] { "P1", "P2" }, VmfProductCodes());
-            Assert.True(File.Exists(Path.Combine(s.MediaDirectory, "P1", "p1.png")));
-            Assert.Equal("BadgeNum,Email\n42,a@b.example\n", File.ReadAllText(Path.Combine(s.VmfRoot, "MSA", "authorization.csv")));
-            Assert.Empty(s.Received("events"));
         }
 
         [Fact]

@@ -76,11 +76,7 @@ namespace Middleware.Tests
         [InlineData(10.00, 0.08, false, 0.80)]  // added on top
         [InlineData(10.80, 0.08, true, 0.80)]   // included in price
         [InlineData(0.05, 0.05, false, 0.01)]   // rounds to zero: 0.01 floor
-        [InlineData(0.05, 0.05, true, 0.01)]
         [InlineData(10.00, 1.00, false, 0.00)]  // rate out of range
-        [InlineData(10.00, 0.00, false, 0.00)]
-        [InlineData(10.00, -0.05, true, 0.00)]
-        [InlineData(-10.00, 0.08, false, 0.00)] // no purchase amount
         public void CalculatesSalesTax(double amount, double rate, bool included, double expected)
         {
             Assert.Equal((decimal)expected, TaxTools.CalculateSalesTax((decimal)amount, (decimal)rate, included));

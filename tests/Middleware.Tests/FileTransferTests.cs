@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Net.Security;
+using System.Net.Sockets;
 using System.Security.Authentication;
 using System.Text;
 using FluentFTP;
@@ -94,6 +95,10 @@ namespace Middleware.Tests
         [Fact]
         public void UntrustedCertificate_Fails()
         {
+            using (var listening = new TcpClient(TestServers.FtpsUntrustedHost, 21))
+            {
+                Assert.True(listening.Connected);
+            }
             Assert.False(FTPSTools.UploadFile(TestServers.FtpsUntrustedHost, TestServers.User, TestServers.Password, Encoding.UTF8.GetBytes("x"), "never.txt", 1));
         }
     }
