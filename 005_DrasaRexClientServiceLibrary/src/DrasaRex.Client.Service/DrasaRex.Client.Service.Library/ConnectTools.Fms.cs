@@ -19,6 +19,8 @@ namespace DrasaRex.Client.Service.Library
     {
         private const string vendSuccessStatus = "Success";
 
+        #region Public methods
+
         public void SyncSettings()
         {
             try
@@ -166,7 +168,8 @@ namespace DrasaRex.Client.Service.Library
         {
             try
             {
-                if (!bool.TryParse(settingsMgr.Get(SettingNames.VMF_SendInventoryEmail), out bool sendInventoryEmail) || !sendInventoryEmail)
+                bool sendInventoryEmail = false;
+                if (!Boolean.TryParse(settingsMgr.Get(SettingNames.VMF_SendInventoryEmail), out sendInventoryEmail) || !sendInventoryEmail)
                 {
                     logger.LogDebug("VMF is not configured to send inventory emails.");
                     return;
@@ -198,8 +201,10 @@ namespace DrasaRex.Client.Service.Library
         public void DoStatusChecks()
         {
             string machineId = VmfGetMachineId();
-            int.TryParse(settingsMgr.Get(SettingNames.VMF_LowInventoryThreshold), out int threshold);
-            int.TryParse(settingsMgr.Get(SettingNames.Alerts_ResendHours), out int resendHours);
+            int threshold = 0;
+            int resendHours = 0;
+            Int32.TryParse(settingsMgr.Get(SettingNames.VMF_LowInventoryThreshold), out threshold);
+            Int32.TryParse(settingsMgr.Get(SettingNames.Alerts_ResendHours), out resendHours);
 
             try
             {
@@ -220,27 +225,6 @@ namespace DrasaRex.Client.Service.Library
                     RaiseAlert("Misvend", misvend.ProductIndex, $"Vend of {misvend.ProductName} from selection {misvend.ProductIndex} at {misvend.VendedOn} failed with status {misvend.Status}.", resendHours, machineId);
                     misvend.Processed = true;
                 }
-                _context.SaveChanges();
-            }
-        }
-
-        private void RaiseAlert(string subject, int selectionNumber, string body, int resendHours, string machineId)
-        {
-            using (var _context = new DrasaRexClientDbContext(serviceDbOptions))
-            {
-                Alert alert = _context.Alerts.FirstOrDefault(a => a.Subject == subject && a.SelectionNumber == selectionNumber);
-                if (alert != null && alert.LastSent > DateTime.UtcNow.AddHours(-resendHours))
-                {
-                    logger.LogDebug($"Alert {subject} for selection {selectionNumber} was already sent at {alert.LastSent} UTC.");
-                    return;
-                }
-
-                SendEventToFMS(subject, body, machineId);
-                if (alert == null)
-                {
-                    _context.Alerts.Add(alert = new Alert() { Subject = subject, SelectionNumber = selectionNumber });
-                }
-                alert.LastSent = DateTime.UtcNow;
                 _context.SaveChanges();
             }
         }
@@ -279,6 +263,29 @@ namespace DrasaRex.Client.Service.Library
             catch (Exception ex)
             {
                 logger.LogError(ex, "Failed to export advertisements.");
+            }
+        }
+
+        #endregion Public methods
+
+        private void RaiseAlert(string subject, int selectionNumber, string body, int resendHours, string machineId)
+        {
+            using (var _context = new DrasaRexClientDbContext(serviceDbOptions))
+            {
+                Alert alert = _context.Alerts.FirstOrDefault(a => a.Subject == subject && a.SelectionNumber == selectionNumber);
+                if (alert != null && alert.LastSent > DateTime.UtcNow.AddHours(-resendHours))
+                {
+                    logger.LogDebug($"Alert {subject} for selection {selectionNumber} was already sent at {alert.LastSent} UTC.");
+                    return;
+                }
+
+                SendEventToFMS(subject, body, machineId);
+                if (alert == null)
+                {
+                    _context.Alerts.Add(alert = new Alert() { Subject = subject, SelectionNumber = selectionNumber });
+                }
+                alert.LastSent = DateTime.UtcNow;
+                _context.SaveChanges();
             }
         }
     }

@@ -40,6 +40,8 @@ namespace DrasaRex.Client.Service.Library
             equipmentApiClient = new EquipmentApiClient(settingsMgr.Get(SettingNames.Equipment_Api_URI), Guid.Parse(settingsMgr.Get(SettingNames.Equipment_Api_Key)));
         }
 
+        #region Public methods
+
         public void Dispose()
         {
             try
@@ -427,5 +429,7 @@ namespace DrasaRex.Client.Service.Library
             logger.LogInformation(imported ? $"Imported {zipFile.FullName}." : $"{zipFile.FullName} holds nothing to import.");
             return imported;
         }
+
+        #endregion Public methods
     }
 }
