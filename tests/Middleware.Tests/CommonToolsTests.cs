@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using Middleware.Common;
+using Newtonsoft.Json.Linq;
 using Xunit;
 using Id = Middleware.Common.CellularTools.CellularIdType;
 
@@ -100,6 +101,12 @@ namespace Middleware.Tests
         public void IfCompare(string template, string expected)
         {
             Assert.Equal(expected, Merge(template, new { qty = 3, name = "Bob" }));
+        }
+
+        [Fact]
+        public void IfCompareJsonNumbersByValue()
+        {
+            Assert.Equal("yes", Merge("{{#ifCompare qty \">\" 5}}yes{{else}}no{{/ifCompare}}", JObject.Parse("{\"qty\": 7}")));
         }
 
         [Theory]

@@ -3,6 +3,7 @@ using System.IO;
 using System.Net.Security;
 using System.Net.Sockets;
 using System.Security.Authentication;
+using System.Security.Cryptography;
 using System.Text;
 using FluentFTP;
 using Middleware.Common;
@@ -19,6 +20,9 @@ namespace Middleware.Tests
         public static string Password => Env("MW_TEST_PASSWORD", "mwtest-Pass1");
         public static string SftpHost => Env("MW_SFTP_HOST", "127.0.0.1");
         public static int SftpPort => int.Parse(Env("MW_SFTP_PORT", "2222"));
+        /// <summary>The SHA256 fingerprint of the SSH server's ed25519 host key (the one SSH.NET negotiates), as ssh-keygen -l prints it.</summary>
+        public static string SftpHostKeyFingerprint => "SHA256:" + Convert.ToBase64String(SHA256.HashData(Convert.FromBase64String(
+            File.ReadAllText(Env("MW_SFTP_HOST_KEY", "/etc/ssh/ssh_host_ed25519_key.pub")).Split(' ')[1]))).TrimEnd('=');
         public static string FtpsHost => Env("MW_FTPS_HOST", "127.0.0.1");
         public static string FtpsUntrustedHost => Env("MW_FTPS_UNTRUSTED_HOST", "127.0.0.2");
 
@@ -52,12 +56,30 @@ namespace Middleware.Tests
             string local = TestServers.TempFile(content);
             string remote = $"sftp-{Guid.NewGuid():N}.txt";
 
-            Assert.True(SFTPTools.SendSFTPFile(TestServers.SftpHost, TestServers.SftpPort, TestServers.User, TestServers.Password, local, remote, 1));
+            Assert.True(SFTPTools.SendSFTPFile(TestServers.SftpHost, TestServers.SftpPort, TestServers.User, TestServers.Password, local, remote, TestServers.SftpHostKeyFingerprint, 1));
 
             using var client = new SftpClient(TestServers.SftpHost, TestServers.SftpPort, TestServers.User, TestServers.Password);
             client.Connect();
             Assert.Equal(content, client.ReadAllText(remote));
             client.DeleteFile(remote);
+            File.Delete(local);
+        }
+    }
+
+    // Own class so that its 15 s retry pause (inside SFTPTools) overlaps the other tests.
+    public class SFTPToolsOtherHostKeyTests
+    {
+        [Fact]
+        public void OtherHostKey_FileIsNotSent()
+        {
+            string local = TestServers.TempFile("not for an impostor");
+            string remote = $"sftp-{Guid.NewGuid():N}.txt";
+
+            Assert.False(SFTPTools.SendSFTPFile(TestServers.SftpHost, TestServers.SftpPort, TestServers.User, TestServers.Password, local, remote, "SHA256:" + new string('A', 43), 1));
+
+            using var client = new SftpClient(TestServers.SftpHost, TestServers.SftpPort, TestServers.User, TestServers.Password);
+            client.Connect();
+            Assert.False(client.Exists(remote));
             File.Delete(local);
         }
     }

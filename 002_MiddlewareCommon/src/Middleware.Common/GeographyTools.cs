@@ -104,6 +104,7 @@ namespace Middleware.Common
                 foreach (var candidate in addresses)
                 {
                     output = new MDTO3.v2.AddressDTO();
+                    streetNumber = route = string.Empty;
                     if (candidate.Coordinates != null)
                     {
                         output.Latitude = (decimal)candidate.Coordinates.Latitude;

@@ -7,7 +7,7 @@ namespace Middleware.Common
 {
     public class SFTPTools
     {
-        public static Boolean SendSFTPFile(string hostname, int port, string username, string password, string filenameToSend, string remoteFilePath, int maxTries = 3)
+        public static Boolean SendSFTPFile(string hostname, int port, string username, string password, string filenameToSend, string remoteFilePath, string hostKeyFingerprint, int maxTries = 3)
         {
             String targetErrorText = string.Empty;
             Boolean successful = false;
@@ -19,6 +19,8 @@ namespace Middleware.Common
                 {
                     using (var client = new SftpClient(hostname, port, username, password))
                     {
+                        // hostKeyFingerprint as ssh-keygen -l prints it: "SHA256:<base64>"
+                        client.HostKeyReceived += (sender, e) => e.CanTrust = hostKeyFingerprint == "SHA256:" + e.FingerPrintSHA256;
                         using (var fs = new FileStream(filenameToSend, FileMode.Open))
                         {
                             client.Connect();

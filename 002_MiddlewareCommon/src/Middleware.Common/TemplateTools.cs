@@ -1,5 +1,6 @@
 using System;
 using HandlebarsDotNet;
+using Newtonsoft.Json.Linq;
 
 namespace Middleware.Common
 {
@@ -32,7 +33,7 @@ namespace Middleware.Common
                     return;
                 }
 
-                if (args[0].GetType().Name == "String" || args[0].GetType().Name == "JValue")
+                if (args[0].GetType().Name == "String" || (args[0] is JValue jValue && jValue.Type != JTokenType.Integer && jValue.Type != JTokenType.Float))
                 {
                     string value1 = args[0].ToString();
                     string value2 = args[2].ToString();

@@ -480,10 +480,10 @@ namespace Middleware.DataModel
                 {
                     new SqlParameter("@DataSetId", dataSetId),
                     new SqlParameter("@BadgeNumField", badgeNumField),
-                    new SqlParameter("@FirstNameField", firstNameField),
-                    new SqlParameter("@LastNameField", lastNameField),
-                    new SqlParameter("@EmailAddressField", emailAddressField),
-                    new SqlParameter("@MobileNumField", mobileNumField),
+                    new SqlParameter("@FirstNameField", firstNameField as object ?? DBNull.Value),
+                    new SqlParameter("@LastNameField", lastNameField as object ?? DBNull.Value),
+                    new SqlParameter("@EmailAddressField", emailAddressField as object ?? DBNull.Value),
+                    new SqlParameter("@MobileNumField", mobileNumField as object ?? DBNull.Value),
                     new SqlParameter("@LastUpdated", lastUpdated),
                 };
                 command.CommandTimeout = longRunningQuerySeconds;
@@ -505,10 +505,10 @@ namespace Middleware.DataModel
                 {
                     new SqlParameter("@DataSetId", dataSetId),
                     new SqlParameter("@BadgeNumField", badgeNumField),
-                    new SqlParameter("@FirstNameField", firstNameField),
-                    new SqlParameter("@LastNameField", lastNameField),
-                    new SqlParameter("@EmailAddressField", emailAddressField),
-                    new SqlParameter("@MobileNumField", mobileNumField),
+                    new SqlParameter("@FirstNameField", firstNameField as object ?? DBNull.Value),
+                    new SqlParameter("@LastNameField", lastNameField as object ?? DBNull.Value),
+                    new SqlParameter("@EmailAddressField", emailAddressField as object ?? DBNull.Value),
+                    new SqlParameter("@MobileNumField", mobileNumField as object ?? DBNull.Value),
                     new SqlParameter("@LastUpdated", lastUpdated),
                 };
                 command.CommandTimeout = longRunningQuerySeconds;
