@@ -98,7 +98,7 @@ namespace DrasaRex.Client.Service.Tests
             string importIni = Path.Combine(StandIns.BinDirectory, "import.ini");
             string installerIni = Path.Combine(StandIns.BinDirectory, "installer.ini");
             File.Delete(installerIni);
-            File.WriteAllText(importIni, "[Settings]\nAlerts_ResendHours=12\nNoSuchSetting=5\n");
+            File.WriteAllText(importIni, "[Settings]\n\nAlerts_ResendHours=12\nNoSuchSetting=5\n");
 
             string output = Run("/RemoveOldVmfLogs");
 
@@ -121,6 +121,7 @@ namespace DrasaRex.Client.Service.Tests
             Assert.Equal(",", m.Get(SettingNames.MSA_Delimiter));
             Assert.Equal(new[] { "0", "1", "2", "3", "-1" }, new[] { SettingNames.MSA_BadgeNumIndex, SettingNames.MSA_DateIndex, SettingNames.MSA_TimeIndex, SettingNames.MSA_ReceiptEmail1Index, SettingNames.MSA_ReceiptEmail2Index }.Select(m.Get));
             Assert.Equal("copy@example.com", m.Get(SettingNames.MSA_ReceiptEmailCopy));
+            Assert.Equal("true", m.Get(SettingNames.SendAllReceiptsToSecondaryEmail));
             Assert.Equal("14", m.Get(SettingNames.MSA_MaxDaysOfBadgeBackupsToKeep));
             Assert.Equal("1440", m.Get(SettingNames.DurationMin_SyncBadges));
         }
@@ -139,7 +140,7 @@ namespace DrasaRex.Client.Service.Tests
         public void ServiceSendsHeartbeatsAndStopsOnSigint()
         {
             Dictionary<SettingNames, string> durations = new[] { SettingNames.DurationMin_SyncAds, SettingNames.DurationMin_SyncBadges, SettingNames.DurationMin_SyncProducts,
-                SettingNames.DurationMin_SyncSales, SettingNames.DurationMin_SyncSettings, SettingNames.DurationMin_StatusChecks }.ToDictionary(n => n, n => "0");
+                SettingNames.DurationMin_SyncSales, SettingNames.DurationMin_SyncSettings, SettingNames.DurationMin_StatusChecks, SettingNames.DurationMin_NewInventoryEmailChecks }.ToDictionary(n => n, n => "0");
             durations[SettingNames.DurationMin_Heartbeat] = "1";
             s.Settings.SetMultiple(durations);
             int heartbeats = s.Received("heartbeat").Length;
@@ -165,6 +166,7 @@ namespace DrasaRex.Client.Service.Tests
                 reading.Wait(Timeout);
                 Assert.Contains("Console_CancelKeyPress event raised", Text(output));
                 Assert.Contains("VE Connect Client Service stopped", Text(output));
+                Assert.DoesNotContain("SendMostRecentInventoryEmail(0) entered.", Text(output));
             }
             string sent = string.Concat(s.Received("events").Except(events).Select(File.ReadAllText));
             Assert.Contains("ApplicationStartup", sent);

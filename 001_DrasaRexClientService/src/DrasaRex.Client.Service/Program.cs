@@ -302,7 +302,7 @@ namespace DrasaRex.Client.Service
                         worker_watchForImport = Task.Factory.StartNew(() => WatchForImportFiles(), cts.Token, TaskCreationOptions.LongRunning, scheduler);
                     }
 
-                    if (worker_sendInvEmails == null || !runningStatuses.Contains(worker_sendInvEmails.Status) && RestartAppAsServiceUserChanged)
+                    if (newInventoryEmailChecksDuration > 0 && (worker_sendInvEmails == null || !runningStatuses.Contains(worker_sendInvEmails.Status) && RestartAppAsServiceUserChanged))
                     {
                         logger.Info("SendInventoryEmailsWorker Task is not running, Status:{0}, Restarting Task...", worker_sendInvEmails == null ? "NULL" : worker_sendInvEmails.Status.ToString());
                         worker_sendInvEmails = Task.Factory.StartNew(() => SendMostRecentInventoryEmail(newInventoryEmailChecksDuration), cts.Token, TaskCreationOptions.LongRunning, scheduler);
@@ -794,7 +794,7 @@ namespace DrasaRex.Client.Service
                             { SettingNames.DurationMin_SyncBadges, "1440" },
                             { SettingNames.MSA_MaxDaysOfBadgeBackupsToKeep, settingValue.ToString() },
                             { SettingNames.MSA_Delimiter, linesFromX01LineSeparator.ToString() },
-                            { SettingNames.SendAllReceiptsToSecondaryEmail, yesChars.Contains(keepEventDataDaysChar) ? "true" : "false" },
+                            { SettingNames.SendAllReceiptsToSecondaryEmail, !string.IsNullOrEmpty(secondaryReceiptAddr) ? "true" : "false" },
                             { SettingNames.MSA_BadgeNumIndex, badgeFieldIndx.ToString() },
                             { SettingNames.MSA_DateIndex, dateFieldIndx.ToString() },
                             { SettingNames.MSA_ReceiptEmailCopy, secondaryReceiptAddr },
@@ -854,7 +854,7 @@ namespace DrasaRex.Client.Service
                             while (!ImportSettings.EndOfStream)
                             {
                                 tempRecord = ImportSettings.ReadLine();
-                                if (!tempRecord.StartsWith("["))
+                                if (!tempRecord.StartsWith("[") && tempRecord.Contains("="))
                                 {
                                     tempType = tempRecord.Substring(0, tempRecord.IndexOf("="));
                                     tempValue = tempRecord.Substring(tempRecord.IndexOf("=") + 1);
