@@ -4,7 +4,7 @@ using Geocoding;
 using Geocoding.Google;
 using Microsoft.Extensions.Configuration;
 using M = Middleware.DataModel; // Abbreviation
-using MDTO3 = Middleware.DataModel.DTO;
+using MDTO = Middleware.DataModel.DTO;
 
 using System.Threading.Tasks;
 
@@ -40,9 +40,9 @@ namespace Middleware.Common
         /// </summary>
         /// <param name="address"></param>
         /// <returns></returns>
-        public async Task<MDTO3.v2.AddressDTO> ParseAddressAsync(String address)
+        public async Task<MDTO.v2.AddressDTO> ParseAddressAsync(String address)
         {
-            MDTO3.v2.AddressDTO? output = null;
+            MDTO.v2.AddressDTO? output = null;
             var geocoder = new GoogleGeocoder(this.googleMapsApiKey);
             var addresses = await geocoder.GeocodeAsync(address);
 
@@ -54,7 +54,7 @@ namespace Middleware.Common
 
             if(nonPartialMatch != null)
             {
-                output = new MDTO3.v2.AddressDTO();
+                output = new MDTO.v2.AddressDTO();
                 if (nonPartialMatch.Coordinates != null)
                 {
                     output.Latitude = (decimal)nonPartialMatch.Coordinates.Latitude;
@@ -103,7 +103,7 @@ namespace Middleware.Common
                 //Partial matches
                 foreach (var candidate in addresses)
                 {
-                    output = new MDTO3.v2.AddressDTO();
+                    output = new MDTO.v2.AddressDTO();
                     streetNumber = route = string.Empty;
                     if (candidate.Coordinates != null)
                     {

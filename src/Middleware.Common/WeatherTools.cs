@@ -4,7 +4,7 @@ using System.Net.Http;
 using Newtonsoft.Json.Linq;
 using Microsoft.Extensions.Configuration;
 using M = Middleware.DataModel; // Abbreviation
-using MDTO3 = Middleware.DataModel.DTO;
+using MDTO = Middleware.DataModel.DTO;
 
 namespace Middleware.Common
 {
