@@ -204,7 +204,7 @@ namespace DrasaRex.Client.Service.Library
                 }
 
                 //Backup any old playlists, then delete them
-                string[] playlistFilePaths = Directory.GetFiles(Path.Combine(new string[] { PlaylistsPath }));
+                string[] playlistFilePaths = Directory.GetFiles(PlaylistsPath);
                 foreach (string playlistFilePath in playlistFilePaths)
                 {
                     if (!playlistFileName.Equals(Path.GetFileName(playlistFilePath), StringComparison.OrdinalIgnoreCase))
