@@ -39,7 +39,7 @@ namespace DrasaRex.Client.Service.Library
         /// already obtained.</param>
         /// <param name="advertisementMediaSourceDirectory">If you would like to use ad media media from some location other 
         /// than FMS, specify that path here</param>
-        /// <param name="machineId">The userMachineName to report back to FMS that the sync took place, and the userMachineName that will
+        /// <param name="machineId">The machine ID to report back to FMS that the sync took place, and the machine ID that will
         /// be used to report problems back to FMS. If null, we'll assume this is being ran from the machine we're syncing.</param>
         public void SyncAds(List<AdvertisementDTO> advertisements, DirectoryInfo advertisementMediaSourceDirectory = null, string machineId = null)
         {
@@ -409,7 +409,7 @@ namespace DrasaRex.Client.Service.Library
         /// </para>
         /// </summary>
         /// <param name="productCategoriesJsonFile">If a file [and ONLY a file] is specified, this method uses that file to populate the data in VMF and doesn't request anything from FMS at all. This is useful if a machine cannot connect to FMS.</param>
-        ///<param name="machineId">The userMachineName to use to report back to FMS that the sync took place, and the userMachineName that will
+        ///<param name="machineId">The machine ID to use to report back to FMS that the sync took place, and the machine ID that will
         /// be used to report problems back to FMS. If null, we'll assume this is being ran from the machine we're syncing.</param>
         public void SyncProductCategories(FileInfo productCategoriesJsonFile = null, string machineId = null)
         {
@@ -504,7 +504,7 @@ namespace DrasaRex.Client.Service.Library
         /// <param name="productImagesJsonFile">The file containing product image data to use to overwrite the product image data in VMF.</param>
         /// <param name="productCategoriesJsonFile">The file containing product category data to use to overwrite the product category data in VMF.</param>
         /// <param name="productImagesDirectory">The directory containing the product images that this product data points to.</param>
-        ///<param name="machineId">The userMachineName to use to report back to FMS that the sync took place, and the userMachineName that will
+        ///<param name="machineId">The machine ID to use to report back to FMS that the sync took place, and the machine ID that will
         /// be used to report problems back to FMS. If null, we'll assume this is being ran from the machine we're syncing.</param>
         public void SyncProducts(FileInfo productsJsonFile, FileInfo productImagesJsonFile, FileInfo productCategoriesJsonFile, DirectoryInfo productImagesDirectory, string machineId = null)
         {
@@ -559,7 +559,7 @@ namespace DrasaRex.Client.Service.Library
         /// Retrieves product data, product image data, and product category data, then uses that data to populate the data in VMF and copies product images to where they should live on the machine.
         /// </para>
         /// </summary>
-        /// ///<param name="machineId">The userMachineName to use to report back to FMS that the sync took place, and the userMachineName that will
+        ///<param name="machineId">The machine ID to use to report back to FMS that the sync took place, and the machine ID that will
         /// be used to report problems back to FMS. If null, we'll assume this is being ran from the machine we're syncing.</param>
         public void SyncProducts(string machineId = null)
         {
