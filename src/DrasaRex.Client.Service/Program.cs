@@ -468,17 +468,17 @@ namespace DrasaRex.Client.Service
             char[] yesChars = {'Y','y'};
             char[] noChars = {'n','N'};
             string msaLinesPath = string.Empty;
-            string origLinesFromX01Line = string.Empty;
+            string msaLineFormat = string.Empty;
             string secondaryReceiptAddr = string.Empty;
-            string linesFromX01Line = string.Empty;
+            string msaLine = string.Empty;
             string tempLine = string.Empty;
-            string[] linesFromX01LineSplit = null;
+            string[] msaLineSplit = null;
             bool blnLineReadFromFile = false;
             bool blnSeparatorFound = false;
             bool blnFieldFound = false;
             char confirmChar = 'Q';
             char correctChar = 'Q';
-            char linesFromX01LineSeparator = ',';
+            char msaLineSeparator = ',';
             char keepEventDataDaysChar = 'N';
             int settingValue = 30;
             int badgeFieldIndx = 0;
@@ -497,12 +497,12 @@ namespace DrasaRex.Client.Service
                 using (ILoggerFactory loggerFactory = new NLogLoggerFactory())
                 {
                     SettingsManager settingsManager = new SettingsManager(loggerFactory.CreateLogger<SettingsManager>());
-                    origLinesFromX01Line = settingsManager.Get(SettingNames.VMF_MsaGeneric_LineFormat);
+                    msaLineFormat = settingsManager.Get(SettingNames.VMF_MsaGeneric_LineFormat);
                     msaLinesPath = settingsManager.Get(SettingNames.VMF_MsaGeneric_OutputFile);
                     settingValue = Convert.ToInt32(settingsManager.Get(SettingNames.MSA_MaxDaysOfBadgeBackupsToKeep));
                 }
 
-                if (string.IsNullOrEmpty(origLinesFromX01Line))
+                if (string.IsNullOrEmpty(msaLineFormat))
                 {
                     Console.WriteLine("The MSA line format setting could not be read. Aborting.");
                     return;
@@ -520,8 +520,8 @@ namespace DrasaRex.Client.Service
                         while (!sr.EndOfStream && headerLinesSkipedSoFar < headerLinesToSkip)
                         {
                             headerLinesSkipedSoFar++;
-                            linesFromX01Line = sr.ReadLine();
-                            Console.WriteLine(linesFromX01Line);
+                            msaLine = sr.ReadLine();
+                            Console.WriteLine(msaLine);
                             blnLineReadFromFile = true;
                         }
                     }
@@ -529,18 +529,18 @@ namespace DrasaRex.Client.Service
                 else
                 {
                     blnLineReadFromFile = false;
-                    linesFromX01Line = origLinesFromX01Line;
-                    Console.WriteLine(linesFromX01Line);
+                    msaLine = msaLineFormat;
+                    Console.WriteLine(msaLine);
                 }
 
                 while (!blnSeparatorFound)
                 {
                     Console.WriteLine("");
                     Console.Write("What character is being used to separate fields in the data above? ");
-                    linesFromX01LineSeparator = Console.ReadKey(false).KeyChar;
+                    msaLineSeparator = Console.ReadKey(false).KeyChar;
                     confirmChar = 'Q';
                     Console.WriteLine("");
-                    Console.Write($"Are you sure you want to use \"{linesFromX01LineSeparator}\" as the delimiter (Y/N)? ");
+                    Console.Write($"Are you sure you want to use \"{msaLineSeparator}\" as the delimiter (Y/N)? ");
 
                     while (!yesChars.Contains(confirmChar) && !noChars.Contains(confirmChar))
                     {
@@ -548,10 +548,10 @@ namespace DrasaRex.Client.Service
                         Console.Write(confirmChar);
                         if (confirmChar == 'Y' || confirmChar == 'y')
                         {
-                            linesFromX01LineSplit = origLinesFromX01Line.Split(linesFromX01LineSeparator, StringSplitOptions.None);
-                            if (linesFromX01LineSplit.Length < 2)
+                            msaLineSplit = msaLineFormat.Split(msaLineSeparator, StringSplitOptions.None);
+                            if (msaLineSplit.Length < 2)
                             {
-                                Console.WriteLine($"\r\nUsing the \"{linesFromX01LineSeparator}\" character as field separator resulted in no usable results!");
+                                Console.WriteLine($"\r\nUsing the \"{msaLineSeparator}\" character as field separator resulted in no usable results!");
                             }
                             else
                             {
@@ -564,13 +564,13 @@ namespace DrasaRex.Client.Service
                 Console.WriteLine("");
                 Console.WriteLine("");
 
-                linesFromX01LineSplit = linesFromX01Line.Split(linesFromX01LineSeparator, StringSplitOptions.None);
+                msaLineSplit = msaLine.Split(msaLineSeparator, StringSplitOptions.None);
 
 
                 Console.WriteLine("Line #\tSample Data");
-                for (int y = 0; y < linesFromX01LineSplit.Length; y++)
+                for (int y = 0; y < msaLineSplit.Length; y++)
                 {
-                    Console.WriteLine($"{y}\t{linesFromX01LineSplit[y]}");
+                    Console.WriteLine($"{y}\t{msaLineSplit[y]}");
                 }
                 Console.WriteLine("");
                 while (!blnFieldFound)
@@ -579,7 +579,7 @@ namespace DrasaRex.Client.Service
                     tempLine = Console.ReadLine();
                     if (int.TryParse(tempLine, out badgeFieldIndx))
                     {
-                        if (badgeFieldIndx < linesFromX01LineSplit.Length)
+                        if (badgeFieldIndx < msaLineSplit.Length)
                         {
                             blnFieldFound = true;
                         }
@@ -592,17 +592,17 @@ namespace DrasaRex.Client.Service
                     tempLine = Console.ReadLine();
                     if (int.TryParse(tempLine, out dateFieldIndx))
                     {
-                        if (dateFieldIndx < linesFromX01LineSplit.Length)
+                        if (dateFieldIndx < msaLineSplit.Length)
                         {
                             if (blnLineReadFromFile)
                             {
-                                if (DateTime.TryParse(linesFromX01LineSplit[dateFieldIndx], out DateTime tempValue))
+                                if (DateTime.TryParse(msaLineSplit[dateFieldIndx], out DateTime tempValue))
                                 {
                                     blnFieldFound = true;
                                 }
                                 else
                                 {
-                                    Console.WriteLine($"Sample value \"{linesFromX01LineSplit[dateFieldIndx]}\" does not appear to contain a date. Try another line #.");
+                                    Console.WriteLine($"Sample value \"{msaLineSplit[dateFieldIndx]}\" does not appear to contain a date. Try another line #.");
                                 }
                             }
                             else
@@ -620,17 +620,17 @@ namespace DrasaRex.Client.Service
                     tempLine = Console.ReadLine();
                     if (int.TryParse(tempLine, out timeFieldIndx))
                     {
-                        if (timeFieldIndx < linesFromX01LineSplit.Length)
+                        if (timeFieldIndx < msaLineSplit.Length)
                         {
                             if (blnLineReadFromFile)
                             {
-                                if (DateTime.TryParse(linesFromX01LineSplit[timeFieldIndx], out DateTime tempValue))
+                                if (DateTime.TryParse(msaLineSplit[timeFieldIndx], out DateTime tempValue))
                                 {
                                     blnFieldFound = true;
                                 }
                                 else
                                 {
-                                    Console.WriteLine($"Sample value \"{linesFromX01LineSplit[timeFieldIndx]}\" does not appear to contain a time. Try another line #.");
+                                    Console.WriteLine($"Sample value \"{msaLineSplit[timeFieldIndx]}\" does not appear to contain a time. Try another line #.");
                                 }
                             }
                             else
@@ -655,13 +655,13 @@ namespace DrasaRex.Client.Service
                         {
                             if (blnLineReadFromFile)
                             {
-                                if (linesFromX01LineSplit[badgeEmailFieldIndx].Contains("@") && badgeEmailFieldIndx < linesFromX01LineSplit.Length)
+                                if (msaLineSplit[badgeEmailFieldIndx].Contains("@") && badgeEmailFieldIndx < msaLineSplit.Length)
                                 {
                                     blnFieldFound = true;
                                 }
                                 else
                                 {
-                                    Console.WriteLine($"Sample value \"{linesFromX01LineSplit[badgeEmailFieldIndx]}\" does not appear to contain an email address. Try another line #.");
+                                    Console.WriteLine($"Sample value \"{msaLineSplit[badgeEmailFieldIndx]}\" does not appear to contain an email address. Try another line #.");
                                 }
                             }
                             else
@@ -686,13 +686,13 @@ namespace DrasaRex.Client.Service
                         {
                             if (blnLineReadFromFile)
                             {
-                                if (linesFromX01LineSplit[secondaryEmailFieldIndx].Contains("@") && secondaryEmailFieldIndx < linesFromX01LineSplit.Length)
+                                if (msaLineSplit[secondaryEmailFieldIndx].Contains("@") && secondaryEmailFieldIndx < msaLineSplit.Length)
                                 {
                                     blnFieldFound = true;
                                 }
                                 else
                                 {
-                                    Console.WriteLine($"Sample value \"{linesFromX01LineSplit[secondaryEmailFieldIndx]}\" does not appear to contain an email address. Try another line #.");
+                                    Console.WriteLine($"Sample value \"{msaLineSplit[secondaryEmailFieldIndx]}\" does not appear to contain an email address. Try another line #.");
                                 }
                             }
                             else
@@ -746,30 +746,30 @@ namespace DrasaRex.Client.Service
                         while (!sr.EndOfStream && headerLinesSkipedSoFar < headerLinesToSkip)
                         {
                             headerLinesSkipedSoFar++;
-                            linesFromX01Line = sr.ReadLine();
+                            msaLine = sr.ReadLine();
                         }
                     }
                 }
                 else
                 {
-                    linesFromX01Line = origLinesFromX01Line;
+                    msaLine = msaLineFormat;
                 }
 
-                linesFromX01LineSplit = linesFromX01Line.Split(linesFromX01LineSeparator, StringSplitOptions.None);
+                msaLineSplit = msaLine.Split(msaLineSeparator, StringSplitOptions.None);
 
-                string tranDate = linesFromX01LineSplit[dateFieldIndx];
-                string tranTime = linesFromX01LineSplit[timeFieldIndx];
+                string tranDate = msaLineSplit[dateFieldIndx];
+                string tranTime = msaLineSplit[timeFieldIndx];
 
                 Console.WriteLine("Tran Date      : " + tranDate);
                 Console.WriteLine("Tran Time      : " + tranTime);
-                Console.WriteLine("Badge Num      : " + linesFromX01LineSplit[badgeFieldIndx]);
+                Console.WriteLine("Badge Num      : " + msaLineSplit[badgeFieldIndx]);
                 if (badgeEmailFieldIndx > -1)
                 {
-                    Console.WriteLine("Badge Email    : " + linesFromX01LineSplit[badgeEmailFieldIndx]);
+                    Console.WriteLine("Badge Email    : " + msaLineSplit[badgeEmailFieldIndx]);
                 }
                 if (secondaryEmailFieldIndx > -1)
                 {
-                    Console.WriteLine("Secondary Email: " + linesFromX01LineSplit[secondaryEmailFieldIndx]);
+                    Console.WriteLine("Secondary Email: " + msaLineSplit[secondaryEmailFieldIndx]);
                 }
                 if (!string.IsNullOrEmpty(secondaryReceiptAddr))
                 {
@@ -793,7 +793,7 @@ namespace DrasaRex.Client.Service
                         {
                             { SettingNames.DurationMin_SyncBadges, "1440" },
                             { SettingNames.MSA_MaxDaysOfBadgeBackupsToKeep, settingValue.ToString() },
-                            { SettingNames.MSA_Delimiter, linesFromX01LineSeparator.ToString() },
+                            { SettingNames.MSA_Delimiter, msaLineSeparator.ToString() },
                             { SettingNames.SendAllReceiptsToSecondaryEmail, !string.IsNullOrEmpty(secondaryReceiptAddr) ? "true" : "false" },
                             { SettingNames.MSA_BadgeNumIndex, badgeFieldIndx.ToString() },
                             { SettingNames.MSA_DateIndex, dateFieldIndx.ToString() },
