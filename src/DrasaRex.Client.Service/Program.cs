@@ -177,7 +177,7 @@ namespace DrasaRex.Client.Service
             string NewDB = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) ?? "", "DrasaRex.Client.Service.Library.db");
 
 
-            bool RestartAppAsServiceUserChanged = false;
+            bool serviceAsNonSystemAccount = false;
             if (File.Exists(OldDB))
             {
                 logger.Warn("Legacy SQLite database file detected at path \"" + OldDB + "\".");
@@ -217,7 +217,7 @@ namespace DrasaRex.Client.Service
                     Int32.TryParse(settingsManager.Get(SettingNames.DurationMin_SyncSettings), out syncSettingsDuration);
                     Int32.TryParse(settingsManager.Get(SettingNames.DurationMin_StatusChecks), out statusChecksDuration);
                     Int32.TryParse(settingsManager.Get(SettingNames.DurationMin_NewInventoryEmailChecks), out newInventoryEmailChecksDuration);
-                    bool.TryParse(settingsManager.Get(SettingNames.ServiceAsNonSystemAccount), out RestartAppAsServiceUserChanged);
+                    bool.TryParse(settingsManager.Get(SettingNames.ServiceAsNonSystemAccount), out serviceAsNonSystemAccount);
                 }
                 
 
@@ -302,7 +302,7 @@ namespace DrasaRex.Client.Service
                         worker_watchForImport = Task.Factory.StartNew(() => WatchForImportFiles(), cts.Token, TaskCreationOptions.LongRunning, scheduler);
                     }
 
-                    if (newInventoryEmailChecksDuration > 0 && (worker_sendInvEmails == null || !runningStatuses.Contains(worker_sendInvEmails.Status) && RestartAppAsServiceUserChanged))
+                    if (newInventoryEmailChecksDuration > 0 && (worker_sendInvEmails == null || !runningStatuses.Contains(worker_sendInvEmails.Status) && serviceAsNonSystemAccount))
                     {
                         logger.Info("SendInventoryEmailsWorker Task is not running, Status:{0}, Restarting Task...", worker_sendInvEmails == null ? "NULL" : worker_sendInvEmails.Status.ToString());
                         worker_sendInvEmails = Task.Factory.StartNew(() => SendMostRecentInventoryEmail(newInventoryEmailChecksDuration), cts.Token, TaskCreationOptions.LongRunning, scheduler);
