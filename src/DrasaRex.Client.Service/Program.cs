@@ -1289,7 +1289,7 @@ namespace DrasaRex.Client.Service
         {
             logger.Info("WatchForImportFiles() entered");
             string zipFilePath = string.Empty;
-            bool importViaMiddleware = false;
+            bool offlineMode = false;
             bool fileIsAccessible = false;
 
             while (!cts.IsCancellationRequested)
@@ -1297,7 +1297,7 @@ namespace DrasaRex.Client.Service
                 try
                 {
                     zipFilePath = string.Empty;
-                    importViaMiddleware = false;
+                    offlineMode = false;
                     int triesSoFar = 0;
                     fileIsAccessible = false;
                     if (triesSoFar == 0)
@@ -1324,10 +1324,10 @@ namespace DrasaRex.Client.Service
                                         logger.Info("Offline import file " + zipFilePath + " is accessible. About to attempt import.");
                                         using (ILoggerFactory loggerFactory = new NLogLoggerFactory())
                                         {
-                                            importViaMiddleware = new SettingsManager(loggerFactory.CreateLogger<SettingsManager>()).Get(SettingNames.DurationMin_Heartbeat) == "0";
-                                            logger.Debug($"Equipment is configured in offline mode: {importViaMiddleware}.");
+                                            offlineMode = new SettingsManager(loggerFactory.CreateLogger<SettingsManager>()).Get(SettingNames.DurationMin_Heartbeat) == "0";
+                                            logger.Debug($"Equipment is configured in offline mode: {offlineMode}.");
                                         }
-                                        if (!Import(new FileInfo(zipFilePath), minutesBetweenImportAttempts, importViaMiddleware))
+                                        if (!Import(new FileInfo(zipFilePath), minutesBetweenImportAttempts, offlineMode))
                                         {
                                             logger.Info($"Import was not successful. Waiting {minutesBetweenImportAttempts} minutes before checking for offline import files.");
                                             cts.Token.WaitHandle.WaitOne(new TimeSpan(0, minutesBetweenImportAttempts, 0));
