@@ -479,7 +479,6 @@ namespace DrasaRex.Client.Service
             char confirmChar = 'Q';
             char correctChar = 'Q';
             char msaLineSeparator = ',';
-            char keepEventDataDaysChar = 'N';
             int settingValue = 30;
             int badgeFieldIndx = 0;
             int dateFieldIndx = 0;
