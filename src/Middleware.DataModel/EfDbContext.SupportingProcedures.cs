@@ -14,8 +14,6 @@ namespace Middleware.DataModel
 {
     public partial class EfDbContext : DbContext
     {
-        private int longRunningQuerySeconds;
-
         /**************************
           * Map Stored Procedure Results
           *************************/

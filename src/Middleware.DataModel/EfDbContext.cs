@@ -20,7 +20,7 @@ namespace Middleware.DataModel
         /// <summary>
         /// Number of seconds that should be used for a query that is considered long running.
         /// </summary>
-        private int longRunningQuerySeconds;
+        private int longRunningQuerySeconds = 300;
 
         /// <summary>
         /// Map of this data model class to the Microsoft data model class

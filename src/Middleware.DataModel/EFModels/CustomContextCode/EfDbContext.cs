@@ -12,8 +12,6 @@ namespace Middleware.DataModel
 {
     public partial class EfDbContext : DbContext
     {
-        private int longRunningQuerySeconds;
-
         public virtual async Task<List<StatsCollectionsOverTime>> GetCollectionsOverTimeStatsAsync(int? organizationId
                                                                                                     , DateTime dateRangeBegin
                                                                                                     , DateTime dateRangeEnd

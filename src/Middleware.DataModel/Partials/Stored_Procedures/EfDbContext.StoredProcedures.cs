@@ -11,8 +11,6 @@ namespace Middleware.DataModel
 {
     public partial class EfDbContext
     {
-        private int longRunningQuerySeconds;
-
         /// <summary>
         /// Gets a list of collection periods ordered by newest to oldest period.  The list of periods can be 
         /// narrowed to a certain number of months lookback from the current date time, and limited to a single
