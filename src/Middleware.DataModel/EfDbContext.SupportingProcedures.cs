@@ -2,7 +2,7 @@ using Microsoft.Data.SqlClient;
 using Microsoft.EntityFrameworkCore;
 using Middleware.DataModel.DTO;
 using Middleware.DataModel.DTO.v2;
-using Middleware.DataModel.DTO.v3_1;
+using Middleware.DataModel.DTO.v3;
 using System;
 using System.Collections.Generic;
 using System.Data;
