@@ -39,7 +39,6 @@ namespace DrasaRex.Client.Service
         private static void Main(string[] args)
         {
             string importFromPath = string.Empty;
-            bool blnCommandSwitchFound = false;
             bool blnDoMediaCleanup = false;
             bool blnDoOldVmfLogRemoval = false;
             bool blnExportAds = false;
