@@ -323,7 +323,7 @@ namespace Middleware.Common
                 }
                 decValue = (decValue - result) / 16;
             }
-            return hexValue.ToUpper();
+            return (hexValue ?? "0").ToUpper();
         }
 
         /// <summary>
@@ -356,7 +356,7 @@ namespace Middleware.Common
         /// </returns>
         public static string ExtractPseudoESN(byte[] meid)
         {
-            SHA1 sha = SHA1.Create();
+            using SHA1 sha = SHA1.Create();
             var hash = sha.ComputeHash(meid);
 
             var pesn = new StringBuilder();

@@ -18,7 +18,7 @@ namespace Middleware.Common
             {
                 try
                 {
-                    FtpClient fc = new FtpClient(hostname, username, password);
+                    using FtpClient fc = new FtpClient(hostname, username, password);
                     fc.EncryptionMode = FtpEncryptionMode.Explicit;
                     fc.SslProtocols = SslProtocols.Tls12;  //This will tell to the client its a secure connection
                     fc.ValidateCertificate += new FtpSslValidation(OnValidateCertificate);
@@ -50,7 +50,7 @@ namespace Middleware.Common
             {
                 try
                 {
-                    FtpClient fc = new FtpClient(hostname, username, password);
+                    using FtpClient fc = new FtpClient(hostname, username, password);
                     fc.EncryptionMode = FtpEncryptionMode.Explicit;
                     fc.SslProtocols = SslProtocols.Tls12;  //This will tell to the client its a secure connection
                     fc.ValidateCertificate += new FtpSslValidation(OnValidateCertificate);

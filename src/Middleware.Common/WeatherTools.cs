@@ -54,8 +54,8 @@ namespace Middleware.Common
             postalCodeCleaned = postalCode.Trim();
             if (postalCodeCleaned.Contains(" "))
                 postalCodeCleaned = postalCodeCleaned.Split(' ')[0];
-            if (!int.TryParse(postalCodeCleaned.Substring(0, 1), out _))
-                postalCodeCleaned = postalCodeCleaned.Substring(0, 3);
+            if (!int.TryParse(postalCodeCleaned.Substring(0, Math.Min(1, postalCodeCleaned.Length)), out _))
+                postalCodeCleaned = postalCodeCleaned.Substring(0, Math.Min(3, postalCodeCleaned.Length));
             else if (postalCodeCleaned.Contains("-"))
                 postalCodeCleaned = postalCodeCleaned.Split('-')[0];
 

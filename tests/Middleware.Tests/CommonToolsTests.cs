@@ -28,6 +28,7 @@ namespace Middleware.Tests
             Assert.Equal("A10000009296F2", CellularTools.Convert(Id.MEID_Decimal, "270113177609606898"));
             Assert.Equal("12807714797", CellularTools.Convert(Id.ESN_Hexadecimal, "8075B7ED"));
             Assert.Equal("8075B7ED", CellularTools.Convert(Id.ESN_Decimal, "12807714797"));
+            Assert.Equal("00BC614E", CellularTools.Convert(Id.ESN_Decimal, "00012345678")); // manufacturer code 0
             Assert.Equal("Serie Fuera de Rango", CellularTools.Convert(Id.ESN_Decimal, "99900000001"));
         }
 

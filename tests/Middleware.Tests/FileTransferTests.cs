@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net.Security;
 using System.Net.Sockets;
 using System.Security.Authentication;
@@ -44,6 +45,14 @@ namespace Middleware.Tests
             Assert.True(fc.Download(out byte[] bytes, remotePath));
             fc.DeleteFile(remotePath);
             return Encoding.UTF8.GetString(bytes);
+        }
+
+        /// <summary>This process's TCP connections to the trusted FTPS server's control port that are still established.</summary>
+        public static int OpenFtpsControlConnections()
+        {
+            var sockets = new DirectoryInfo("/proc/self/fd").GetFileSystemInfos().Select(f => f.LinkTarget).ToHashSet();
+            return new[] { "/proc/net/tcp", "/proc/net/tcp6" }.SelectMany(File.ReadLines).Skip(1).Select(l => l.Split(' ', StringSplitOptions.RemoveEmptyEntries))
+                .Count(f => f[2].EndsWith("0100007F:0015") && f[3] == "01" && sockets.Contains($"socket:[{f[9]}]"));
         }
     }
 
@@ -94,6 +103,7 @@ namespace Middleware.Tests
             string remote = $"ftps-{Guid.NewGuid():N}.txt";
 
             Assert.True(FTPSTools.UploadFile(TestServers.FtpsHost, TestServers.User, TestServers.Password, local, remote, 1));
+            Assert.Equal(0, TestServers.OpenFtpsControlConnections());
 
             Assert.Equal(content, TestServers.FetchFtps(remote));
             File.Delete(local);
@@ -106,6 +116,7 @@ namespace Middleware.Tests
             string remote = $"ftps-{Guid.NewGuid():N}.txt";
 
             Assert.True(FTPSTools.UploadFile(TestServers.FtpsHost, TestServers.User, TestServers.Password, Encoding.UTF8.GetBytes(content), remote, 1));
+            Assert.Equal(0, TestServers.OpenFtpsControlConnections());
 
             Assert.Equal(content, TestServers.FetchFtps(remote));
         }

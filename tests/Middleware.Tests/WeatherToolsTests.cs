@@ -72,6 +72,7 @@ namespace Middleware.Tests
         [InlineData(" 12345-6789 ", "US", "12345,US")] // ZIP+4: first five digits
         [InlineData("K1A 0B1", "CA", "K1A,CA")]         // Canadian: forward sortation area
         [InlineData("K1A0B1", "CA", "K1A,CA")]
+        [InlineData("K1", "CA", "K1,CA")]              // shorter than a forward sortation area
         public void ByPostalCode_SendsCleanedCode(string postalCode, string country, string expectedZip)
         {
             var json = JObject.Parse(Tools(api.ApiUrl, WeatherStandIn.Key).GetWeatherJson(postalCode, country));
