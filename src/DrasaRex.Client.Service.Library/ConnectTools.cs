@@ -338,6 +338,7 @@ namespace DrasaRex.Client.Service.Library
                         backupBadgeDataCsvFileToOverwrite = badgeDataCsvFileToOverwrite + "." + DateTime.Now.ToString("yyyyMMddHHmm") + ".bak";
                         logger.LogDebug("Backing up file " + badgeDataCsvFileToOverwrite + " to " + backupBadgeDataCsvFileToOverwrite + ".");
                         File.Copy(badgeDataCsvFileToOverwrite, backupBadgeDataCsvFileToOverwrite, true);
+                        File.SetLastWriteTime(backupBadgeDataCsvFileToOverwrite, DateTime.Now);
                     }
                 }
 

@@ -783,6 +783,8 @@ namespace DrasaRex.Client.Service.Library
 
                         success = true;
 
+                        IncrementRevision();
+
                         logger.LogDebug($"Successfully set setting named {settingName} to value \"{loggedValue}\".");
                     }
                     else

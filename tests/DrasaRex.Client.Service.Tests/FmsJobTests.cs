@@ -121,6 +121,7 @@ namespace DrasaRex.Client.Service.Tests
             string msaFile = Path.Combine(s.VmfRoot, "MSA", "authorization.csv"), oldBackup = msaFile + ".201901010000.bak";
             File.WriteAllText(oldBackup, "old");
             File.SetLastWriteTime(oldBackup, DateTime.Now.AddDays(-31));
+            File.SetLastWriteTime(msaFile, DateTime.Now.AddDays(-31)); // its backup is new all the same
             File.WriteAllText(s.Fms("badges.csv"), "BadgeNum,Email,Changed\n42,a@b.example," + DateTime.UtcNow.AddDays(-1).ToString("o") + "\n");
 
             using (ConnectTools c = s.Connect())

@@ -68,6 +68,18 @@ namespace DrasaRex.Client.Service.Tests
         }
 
         [Fact]
+        public void SetOfAStoredSettingBumpsRevision()
+        {
+            SettingsManager m = s.Settings;
+            int revision = m.Revision;
+
+            Assert.True(m.Set(SettingNames.Ads_SWF, "set.swf"));
+
+            Assert.Equal(new[] { "set.swf" }, Query("SELECT Value FROM Settings WHERE Name = 'Ads_SWF'"));
+            Assert.Equal(revision + 1, m.Revision);
+        }
+
+        [Fact]
         public void VmfUserConfigOverridesStoredVmfSetting()
         {
             string userConfig = Path.Combine(s.VmfRoot, "VmfService", "user.config");
