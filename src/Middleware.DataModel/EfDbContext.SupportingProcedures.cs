@@ -70,7 +70,7 @@ namespace Middleware.DataModel
                 cmd.CommandText = "EXEC GetAdvertisementsByEquipment @OrganizationId, @EquipmentId";
                 cmd.Parameters.AddRange(parameters);
 
-                DbDataReader r = await cmd.ExecuteReaderAsync();
+                using DbDataReader r = await cmd.ExecuteReaderAsync();
 
                 if (r.HasRows)
                 {
@@ -163,7 +163,7 @@ namespace Middleware.DataModel
                 cmd.CommandText = "EXEC GetPromotionsByEquipment @OrganizationId, @EquipmentId";
                 cmd.Parameters.AddRange(parameters);
 
-                DbDataReader r = await cmd.ExecuteReaderAsync();
+                using DbDataReader r = await cmd.ExecuteReaderAsync();
 
                 if (r.HasRows)
                 {

@@ -249,7 +249,7 @@ namespace Middleware.DataModel
                 
                 command.Parameters.AddRange(sqlParameters);
 
-                var result = await command.ExecuteReaderAsync();
+                using var result = await command.ExecuteReaderAsync();
 
                 if (result.HasRows == true)
                 {
