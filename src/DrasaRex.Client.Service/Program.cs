@@ -546,7 +546,7 @@ namespace DrasaRex.Client.Service
                         Console.Write(confirmChar);
                         if (confirmChar == 'Y' || confirmChar == 'y')
                         {
-                            msaLineSplit = msaLineFormat.Split(msaLineSeparator, StringSplitOptions.None);
+                            msaLineSplit = msaLine.Split(msaLineSeparator, StringSplitOptions.None);
                             if (msaLineSplit.Length < 2)
                             {
                                 Console.WriteLine($"\r\nUsing the \"{msaLineSeparator}\" character as field separator resulted in no usable results!");
@@ -577,7 +577,7 @@ namespace DrasaRex.Client.Service
                     tempLine = Console.ReadLine();
                     if (int.TryParse(tempLine, out badgeFieldIndx))
                     {
-                        if (badgeFieldIndx < msaLineSplit.Length)
+                        if (badgeFieldIndx >= 0 && badgeFieldIndx < msaLineSplit.Length)
                         {
                             blnFieldFound = true;
                         }
@@ -590,7 +590,7 @@ namespace DrasaRex.Client.Service
                     tempLine = Console.ReadLine();
                     if (int.TryParse(tempLine, out dateFieldIndx))
                     {
-                        if (dateFieldIndx < msaLineSplit.Length)
+                        if (dateFieldIndx >= 0 && dateFieldIndx < msaLineSplit.Length)
                         {
                             if (blnLineReadFromFile)
                             {
@@ -618,7 +618,7 @@ namespace DrasaRex.Client.Service
                     tempLine = Console.ReadLine();
                     if (int.TryParse(tempLine, out timeFieldIndx))
                     {
-                        if (timeFieldIndx < msaLineSplit.Length)
+                        if (timeFieldIndx >= 0 && timeFieldIndx < msaLineSplit.Length)
                         {
                             if (blnLineReadFromFile)
                             {
@@ -645,15 +645,16 @@ namespace DrasaRex.Client.Service
                     tempLine = Console.ReadLine();
                     if (string.IsNullOrEmpty(tempLine))
                     {
+                        badgeEmailFieldIndx = -1;
                         blnFieldFound = true;
                     }
                     else
                     {
-                        if (int.TryParse(tempLine, out badgeEmailFieldIndx))
+                        if (int.TryParse(tempLine, out badgeEmailFieldIndx) && badgeEmailFieldIndx >= 0 && badgeEmailFieldIndx < msaLineSplit.Length)
                         {
                             if (blnLineReadFromFile)
                             {
-                                if (msaLineSplit[badgeEmailFieldIndx].Contains("@") && badgeEmailFieldIndx < msaLineSplit.Length)
+                                if (msaLineSplit[badgeEmailFieldIndx].Contains("@"))
                                 {
                                     blnFieldFound = true;
                                 }
@@ -676,15 +677,16 @@ namespace DrasaRex.Client.Service
                     tempLine = Console.ReadLine();
                     if (string.IsNullOrEmpty(tempLine))
                     {
+                        secondaryEmailFieldIndx = -1;
                         blnFieldFound = true;
                     }
                     else
                     {
-                        if (int.TryParse(tempLine, out secondaryEmailFieldIndx))
+                        if (int.TryParse(tempLine, out secondaryEmailFieldIndx) && secondaryEmailFieldIndx >= 0 && secondaryEmailFieldIndx < msaLineSplit.Length)
                         {
                             if (blnLineReadFromFile)
                             {
-                                if (msaLineSplit[secondaryEmailFieldIndx].Contains("@") && secondaryEmailFieldIndx < msaLineSplit.Length)
+                                if (msaLineSplit[secondaryEmailFieldIndx].Contains("@"))
                                 {
                                     blnFieldFound = true;
                                 }

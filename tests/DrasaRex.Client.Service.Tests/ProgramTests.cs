@@ -137,6 +137,31 @@ namespace DrasaRex.Client.Service.Tests
         }
 
         [Fact]
+        public void ConfigureMsaChecksAnswersAgainstTheTransactionsFile()
+        {
+            string output = ConfigureMsa("MSA transactions\nBadgeNum;Date;Time;Email;Email2\n12345;2026-12-01;10:15:00;a@b.example;c@d.example\n", new[] {
+                ("separate fields in the data above? ", ";"),
+                ("as the delimiter (Y/N)? ", "y"),
+                ("contains the badge number? ", "-1\r"),
+                ("contains the badge number? ", "0\r"),
+                ("contains the transaction date? ", "1\r"),
+                ("contains the transaction time? ", "2\r"),
+                ("badge owner email address? [Enter=Not Present] ", "9\r"),
+                ("badge owner email address? [Enter=Not Present] ", "3\r"),
+                ("secondary receipt email address? [Enter=Not Present] ", "5\r"),
+                ("secondary receipt email address? [Enter=Not Present] ", "\r"),
+                ("copy of all receipts? [Enter=None] ", "\r"),
+                ("old badge data be kept? [Enter=30] ", "\r"),
+                ("Does the data above appear correct (Y/N)? ", "y"),
+                ("Press any key to exit.", " ") });
+
+            Assert.Contains("Badge Email    : a@b.example", output);
+            SettingsManager m = s.Settings;
+            Assert.Equal(";", m.Get(SettingNames.MSA_Delimiter));
+            Assert.Equal(new[] { "0", "1", "2", "3", "-1" }, new[] { SettingNames.MSA_BadgeNumIndex, SettingNames.MSA_DateIndex, SettingNames.MSA_TimeIndex, SettingNames.MSA_ReceiptEmail1Index, SettingNames.MSA_ReceiptEmail2Index }.Select(m.Get));
+        }
+
+        [Fact]
         public void ServiceSendsHeartbeatsAndStopsOnSigint()
         {
             Dictionary<SettingNames, string> durations = new[] { SettingNames.DurationMin_SyncAds, SettingNames.DurationMin_SyncBadges, SettingNames.DurationMin_SyncProducts,
@@ -177,9 +202,28 @@ namespace DrasaRex.Client.Service.Tests
         /// Runs the wizard in a pseudo-terminal (util-linux script), answering each prompt as it appears, with the
         /// VMF line format "BadgeNum,Date,Time,Email,Email2" (no transactions file written yet).
         /// </summary>
-        private string ConfigureMsa(char confirm)
+        private string ConfigureMsa(char confirm) => ConfigureMsa(null, new[] {
+            ("separate fields in the data above? ", ","),
+            ("as the delimiter (Y/N)? ", "y"),
+            ("contains the badge number? ", "0\r"),
+            ("contains the transaction date? ", "1\r"),
+            ("contains the transaction time? ", "2\r"),
+            ("badge owner email address? [Enter=Not Present] ", "3\r"),
+            ("secondary receipt email address? [Enter=Not Present] ", "\r"),
+            ("copy of all receipts? [Enter=None] ", "copy@example.com\r"),
+            ("old badge data be kept? [Enter=30] ", "14\r"),
+            ("Does the data above appear correct (Y/N)? ", confirm.ToString()),
+            ("Press any key to exit.", " ") });
+
+        /// <summary>The same with the given MSA transactions file (none when null) and answers.</summary>
+        private string ConfigureMsa(string transactions, (string prompt, string keys)[] answers)
         {
-            File.Delete(s.Settings.Get(SettingNames.VMF_MsaGeneric_OutputFile));
+            string transactionsFile = s.Settings.Get(SettingNames.VMF_MsaGeneric_OutputFile);
+            File.Delete(transactionsFile);
+            if (transactions != null)
+            {
+                File.WriteAllText(transactionsFile, transactions);
+            }
             using (Process p = Start("script", $"-qec \"dotnet '{Dll}' /ConfigureMSA\" /dev/null"))
             {
                 StringBuilder output = new StringBuilder();
@@ -187,18 +231,7 @@ namespace DrasaRex.Client.Service.Tests
                 int from = 0;
                 try
                 {
-                    foreach ((string prompt, string keys) in new[] {
-                        ("separate fields in the data above? ", ","),
-                        ("as the delimiter (Y/N)? ", "y"),
-                        ("contains the badge number? ", "0\r"),
-                        ("contains the transaction date? ", "1\r"),
-                        ("contains the transaction time? ", "2\r"),
-                        ("badge owner email address? [Enter=Not Present] ", "3\r"),
-                        ("secondary receipt email address? [Enter=Not Present] ", "\r"),
-                        ("copy of all receipts? [Enter=None] ", "copy@example.com\r"),
-                        ("old badge data be kept? [Enter=30] ", "14\r"),
-                        ("Does the data above appear correct (Y/N)? ", confirm.ToString()),
-                        ("Press any key to exit.", " ") })
+                    foreach ((string prompt, string keys) in answers)
                     {
                         int at = -1;
                         Assert.True(SpinWait.SpinUntil(() => (at = Text(output).IndexOf(prompt, from, StringComparison.Ordinal)) >= 0 || p.HasExited, Timeout) && at >= 0,
