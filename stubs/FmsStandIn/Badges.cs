@@ -1,11 +1,11 @@
 // Stand-in for FMS, the fleet server (a server that commands other machines; it is not rebuilt). This file:
-// the badges an operator put in badges.csv, answered as those changed since a date.
+// the badges an operator put in badges.csv, answered in full when any changed since a date.
 //
 // badges.csv: one badge a line, in the kiosk's MSA authorization file format, followed by a comma and the
 // date the line last changed (ISO 8601; without an offset it is UTC), e.g. "1234;Ann Lee,2026-03-01T08:00:00Z".
 // The first line may be a header: it is one whose last field is no date ("Badge;Name,Changed"). The answer
-// is the lines changed after `since`, without their last field, the header (so stripped) first; an empty
-// body when none changed.
+// is every line, without its last field, the header (so stripped) first, when any line changed after `since`
+// (the kiosk writes it as its whole MSA authorization file); an empty body when none changed.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -30,7 +30,7 @@ namespace FmsStandIn
             string newLine = content.Contains("\r\n") ? "\r\n" : "\n";
             string header = null;
             List<string> rows = new List<string>();
-            bool first = true;
+            bool first = true, anyChanged = false;
             foreach (string rawLine in content.Split('\n'))
             {
                 string line = rawLine.TrimEnd('\r');
@@ -43,10 +43,8 @@ namespace FmsStandIn
                 string changed = comma < 0 ? string.Empty : line.Substring(comma + 1);
                 if (TryParseDate(changed, out DateTime changedDate))
                 {
-                    if (changedDate > since)
-                    {
-                        rows.Add(row);
-                    }
+                    rows.Add(row);
+                    anyChanged |= changedDate > since;
                 }
                 else if (first)
                 {
@@ -58,7 +56,7 @@ namespace FmsStandIn
                 }
                 first = false;
             }
-            if (rows.Count == 0)
+            if (!anyChanged)
             {
                 return string.Empty;
             }

@@ -122,14 +122,15 @@ namespace DrasaRex.Client.Service.Tests
             File.WriteAllText(oldBackup, "old");
             File.SetLastWriteTime(oldBackup, DateTime.Now.AddDays(-31));
             File.SetLastWriteTime(msaFile, DateTime.Now.AddDays(-31)); // its backup is new all the same
-            File.WriteAllText(s.Fms("badges.csv"), "BadgeNum,Email,Changed\n42,a@b.example," + DateTime.UtcNow.AddDays(-1).ToString("o") + "\n");
+            File.WriteAllText(s.Fms("badges.csv"), "BadgeNum,Email,Changed\n42,a@b.example," + DateTime.UtcNow.AddDays(-1).ToString("o")
+                + "\n7,old@b.example," + DateTime.UtcNow.AddYears(-2).ToString("o") + "\n");
 
             using (ConnectTools c = s.Connect())
             {
                 c.SyncBadges();
             }
 
-            Assert.Equal("BadgeNum,Email\n42,a@b.example\n", File.ReadAllText(msaFile));
+            Assert.Equal("BadgeNum,Email\n42,a@b.example\n7,old@b.example\n", File.ReadAllText(msaFile));
             Assert.Equal("BadgeNum,Email\n", File.ReadAllText(Directory.GetFiles(Path.GetDirectoryName(msaFile), "*.bak").Single()));
             Assert.Contains("BadgesRefreshed", EventSubjects());
         }
